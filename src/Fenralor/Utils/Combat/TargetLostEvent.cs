@@ -1,0 +1,10 @@
+using Game;
+using Fenralor.Utils.Entities;
+
+namespace Fenralor.Utils.Combat
+{
+    public class TargetLostEvent : AIEvent
+    {
+        
+    }
+}

@@ -1,0 +1,4 @@
+namespace Fenralor.Utils.Flow {
+	public abstract class FlowEvent : IEvent {
+	}
+}

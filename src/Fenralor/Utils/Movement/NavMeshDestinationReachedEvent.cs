@@ -1,0 +1,9 @@
+using Fenralor.Utils;
+
+namespace Fenralor.Utils.Movement
+{
+    public class NavMeshDestinationReachedEvent : IEvent
+    {
+        
+    }
+}

@@ -1,0 +1,37 @@
+using Fenralor.Utils;
+using Fenralor.Utils.Entities;
+using Fenralor.Utils.Services;
+using Fenralor.Utils.AI;
+using Fenralor.Utils.Serialization;
+using Serializable = UnityEngine.SerializeField;
+
+namespace Game
+{
+    public class HasTargetEntityRule : Rule, ILocatorInteractor
+    {
+        [Serializable]
+        [TypeTag(typeof(Fenralor.Utils.Entities.ITargetProvider))]
+        private string targetProviderType;
+        private Fenralor.Utils.Entities.ITargetProvider targetProvider;
+
+        [Serializable]
+        private bool shouldHaveTarget = true;
+
+        public override bool Valid
+        {
+            get
+            {
+                var test =  shouldHaveTarget == (targetProvider.TargetEntity != null);
+                return test;
+            }
+        }
+
+        public override string DisplayName => $"Has {(shouldHaveTarget ? "a " : "no ")}Target Entity";
+
+
+        public void RegisterLocator(IServiceLocator locator)
+        {
+            targetProvider = locator.Get((string) targetProviderType) as ITargetProvider;
+        }
+    }
+}

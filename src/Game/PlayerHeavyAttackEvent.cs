@@ -1,0 +1,9 @@
+using Fenralor.Utils;
+
+namespace Game
+{
+    public class PlayerHeavyAttackEvent : IEvent
+    {
+        
+    }
+}
