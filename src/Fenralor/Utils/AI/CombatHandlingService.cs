@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using Fenralor.Utils.Entities;
+using Fenralor.Utils.Services;
+using Game;
+
+namespace Fenralor.Utils.AI
+{
+    /// <summary>
+    /// The one entry through which a hit reaches an entity: the hit goes through the damage-received
+    /// modifiers, DamageReceivedEvent is raised, the entity's health is harmed and a killing hit
+    /// raises EntityDeathEvent on GlobalEvents.
+    /// </summary>
+    public class CombatHandlingService : LocalService, ILocatorInteractor
+    {
+        public event System.Action<CombatInfo> DamageReceivedEvent = delegate { };
+
+        private readonly List<KeyValuePair<IDamageModifier, Func<CombatInfo, CombatInfo>>> damageReceivedModifiers =
+            new List<KeyValuePair<IDamageModifier, Func<CombatInfo, CombatInfo>>>();
+
+        private IServiceLocator locator;
+
+        public void RegisterLocator(IServiceLocator locator)
+        {
+            this.locator = locator;
+        }
+
+        public void AddDamageReceivedModifier(IDamageModifier modifier, Func<CombatInfo, CombatInfo> modify)
+        {
+            this.damageReceivedModifiers.Add(new KeyValuePair<IDamageModifier, Func<CombatInfo, CombatInfo>>(modifier, modify));
+        }
+
+        public void RemoveDamageReceivedModifier(IDamageModifier modifier, Func<CombatInfo, CombatInfo> modify)
+        {
+            this.damageReceivedModifiers.RemoveAll(m => m.Key == modifier && m.Value == modify);
+        }
+
+        /// <summary>
+        /// Delivers a hit to this entity.
+        /// </summary>
+        public void ReceiveHit(CombatInfo info)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

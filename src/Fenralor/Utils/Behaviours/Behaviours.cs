@@ -1,0 +1,4 @@
+// The namespace of the behaviours; WaveService imports it.
+namespace Fenralor.Utils.Behaviours
+{
+}

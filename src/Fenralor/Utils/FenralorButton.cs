@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Fenralor.Utils
+{
+    /// <summary>
+    /// A button: a click of its UI Button submits it, calling the subscribed callbacks while it is interactive.
+    /// </summary>
+    public class FenralorButton : FenralorPrefabSettingBase, IInteractive
+    {
+        [SerializeField] private Button button;
+
+        private event OnClickCallback Submitted = delegate { };
+
+        public bool IsInteractive { get; private set; } = true;
+
+        protected void Awake()
+        {
+            if (this.button == null)
+            {
+                this.button = this.GetComponent<Button>();
+            }
+            if (this.button != null)
+            {
+                this.button.onClick.AddListener(this.Submit);
+            }
+        }
+
+        protected void OnDestroy()
+        {
+            if (this.button != null)
+            {
+                this.button.onClick.RemoveListener(this.Submit);
+            }
+        }
+
+        public void SubscribeToSubmit(OnClickCallback callback)
+        {
+            this.Submitted += callback;
+        }
+
+        public void EnableInteraction()
+        {
+            this.IsInteractive = true;
+        }
+
+        public void DisableInteraction()
+        {
+            this.IsInteractive = false;
+        }
+
+        /// <summary>
+        /// Calls the subscribed callbacks, if interactive.
+        /// </summary>
+        public void Submit()
+        {
+            if (this.IsInteractive)
+            {
+                this.Submitted();
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Fenralor.Utils.Services;
+
+namespace Fenralor.Utils.Flow {
+	/// <summary>
+	/// Runs the intro and outro of flow states, keeping the state's CurrentTransition while they run.
+	/// </summary>
+	public static class FlowStateTransitionableUtils {
+		/// <summary>
+		/// Runs the intro of the state entered from the other state (or null).
+		/// </summary>
+		public static ITransitionHandle ExecuteIntro(FlowState state, CoroutineService coroutineService, FlowState other) {
+			throw new System.NotImplementedException();
+		}
+
+		/// <summary>
+		/// Runs the outro of the state left for the other state (or null).
+		/// </summary>
+		public static ITransitionHandle ExecuteOutro(FlowState state, CoroutineService coroutineService, FlowState other) {
+			throw new System.NotImplementedException();
+		}
+	}
+}

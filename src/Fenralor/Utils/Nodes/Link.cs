@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Fenralor.Utils.Nodes {
+	/// <summary>
+	/// A link from a node to its destination, valid when all its conditions are.
+	/// </summary>
+	[Serializable]
+	public class Link {
+		[SerializeField]
+		private Node destination;
+
+		[SerializeField]
+		private List<LinkCondition> conditions = new List<LinkCondition>();
+
+		public Link() { }
+
+		public Link(Node destination, params LinkCondition[] conditions) {
+			this.destination = destination;
+			this.conditions.AddRange(conditions);
+		}
+
+		public Node Destination { get { return destination; } }
+
+		public IEnumerable<LinkCondition> Conditions { get { return conditions; } }
+
+		public bool IsValid {
+			get {
+				foreach (var condition in conditions) {
+					if (!condition.Valid) {
+						return false;
+					}
+				}
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Activates the destination.
+		/// </summary>
+		public void Activate() {
+			destination.Activate();
+		}
+	}
+}

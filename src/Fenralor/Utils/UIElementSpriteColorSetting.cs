@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Fenralor.Utils
+{
+    /// <summary>
+    /// Sets the color of its graphic.
+    /// </summary>
+    public class UIElementSpriteColorSetting : FenralorPrefabSettingBase<Color>
+    {
+        [SerializeField] private Graphic graphic;
+
+        public Graphic Graphic
+        {
+            get
+            {
+                if (this.graphic == null)
+                {
+                    this.graphic = this.GetComponent<Graphic>();
+                }
+                return this.graphic;
+            }
+        }
+
+        public void SetColor(Color color)
+        {
+            this.Graphic.color = color;
+        }
+
+        public override void SetData(Color data)
+        {
+            this.SetColor(data);
+        }
+    }
+}

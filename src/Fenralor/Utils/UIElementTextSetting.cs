@@ -1,0 +1,29 @@
+using Fenralor.Utils.Localization;
+
+namespace Fenralor.Utils
+{
+    /// <summary>
+    /// Shows a text in its LocalizedText (a SerializedString converts to its StringItem).
+    /// </summary>
+    public class UIElementTextSetting : FenralorPrefabSettingBase<StringItem>
+    {
+        [UnityEngine.SerializeField] private LocalizedText text;
+
+        public LocalizedText Text
+        {
+            get
+            {
+                if (this.text == null)
+                {
+                    this.text = this.GetComponentInChildren<LocalizedText>(true);
+                }
+                return this.text;
+            }
+        }
+
+        public override void SetData(StringItem data)
+        {
+            this.Text.UpdateText(data);
+        }
+    }
+}

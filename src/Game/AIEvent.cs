@@ -1,0 +1,8 @@
+using Fenralor.Utils;
+
+namespace Game
+{
+    public abstract class AIEvent : IEvent
+    {
+    }
+}

@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using Fenralor.Utils.Entities;
+using UnityEngine;
+
+namespace Game
+{
+    /// <summary>
+    /// A hit between two entities: a container of info components (DamageInfo, ParticipantsInfo, ...).
+    /// </summary>
+    public class CombatInfo
+    {
+        private readonly List<object> components = new List<object>();
+
+        public CombatInfo(params object[] infoComponents)
+        {
+            foreach (var component in infoComponents)
+            {
+                AddInfoComponent(component);
+            }
+        }
+
+        public IEnumerable<object> Components { get { return components; } }
+
+        /// <summary>
+        /// The first component of type T, or null.
+        /// </summary>
+        public T Get<T>() where T : class
+        {
+            foreach (var component in components)
+            {
+                var found = component as T;
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Adds a component; one of the same type already held is replaced.
+        /// </summary>
+        public void AddInfoComponent(object infoComponent)
+        {
+            if (infoComponent == null)
+                return;
+
+            components.RemoveAll(c => c.GetType() == infoComponent.GetType());
+            components.Add(infoComponent);
+        }
+
+        public Entity Victim()
+        {
+            var participants = Get<ParticipantsInfo>();
+            return participants == null ? null : participants.Victim;
+        }
+
+        public Entity Culprit()
+        {
+            var participants = Get<ParticipantsInfo>();
+            return participants == null ? null : participants.Culprit;
+        }
+
+        public Vector3 ImpactDirection()
+        {
+            var impact = Get<ImpactInfo>();
+            return impact == null ? Vector3.zero : impact.Direction;
+        }
+
+        public bool IsStunning()
+        {
+            var properties = Get<HitPropertiesInfo>();
+            return properties != null && properties.Stunning;
+        }
+
+        public bool IsInterrupting()
+        {
+            var properties = Get<HitPropertiesInfo>();
+            return properties != null && properties.Interrupting;
+        }
+
+        public bool IsBlockBreaking()
+        {
+            var properties = Get<HitPropertiesInfo>();
+            return properties != null && properties.BlockBreaking;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Fenralor.Utils.AI;
+using UnityEngine;
+
+namespace Game
+{
+    /// <summary>
+    /// Spawns its prefab through SpawnService where the entity receives a hit.
+    /// </summary>
+    public class HitFXSpawnerService : LocalService
+    {
+        [SerializeField] private GameObject hitFXPrefab;
+
+        private GameObject root;
+        private GameObject owner;
+        private SpawnService spawnService;
+        private CombatHandlingService combatHandling;
+
+        public HitFXSpawnerService(GameObject root, GameObject owner, SpawnService spawnService, CombatHandlingService combatHandling)
+        {
+            this.root = root;
+            this.owner = owner;
+            this.spawnService = spawnService;
+            this.combatHandling = combatHandling;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Fenralor.Utils;
+
+namespace Game
+{
+    public class PlayerDefendEvent : IEvent
+    {
+        
+    }
+}

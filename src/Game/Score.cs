@@ -1,0 +1,7 @@
+namespace Game
+{
+    public class Score
+    {
+        public int Value { get; set; }
+    }
+}

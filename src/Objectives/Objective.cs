@@ -1,0 +1,9 @@
+namespace Objectives
+{
+    /// <summary>
+    /// An objective the player works on.
+    /// </summary>
+    public class Objective
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's AudioSource: silent.
+namespace UnityEngine
+{
+    public sealed class AudioSource : Behaviour
+    {
+        public void PlayOneShot(AudioClip clip) { }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
+    }
+}

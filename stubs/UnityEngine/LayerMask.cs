@@ -1,0 +1,26 @@
+// Stand-in for Unity's LayerMask: built-in layers; other names get 8, 9, ... as first asked.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct LayerMask
+    {
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int>
+        {
+            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
+        };
+        static int next = 8;
+
+        public int value;
+
+        public static implicit operator int(LayerMask mask) => mask.value;
+        public static implicit operator LayerMask(int value) => new LayerMask { value = value };
+
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            if (!layers.TryGetValue(layerName, out int layer) && next < 32) layers[layerName] = layer = next++;
+            return layers.ContainsKey(layerName) ? layer : -1;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's AI.NavMeshHit (here in UnityEngine).
+namespace UnityEngine
+{
+    public struct NavMeshHit
+    {
+        public Vector3 position;
+        public float distance;
+        public bool hit;
+    }
+}

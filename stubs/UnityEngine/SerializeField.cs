@@ -1,0 +1,10 @@
+// Stand-in for Unity's SerializeField.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+}

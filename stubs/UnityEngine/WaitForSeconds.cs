@@ -1,0 +1,13 @@
+// Stand-in for Unity's WaitForSeconds (scaled time).
+namespace UnityEngine
+{
+    public sealed class WaitForSeconds
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+}
