@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         internal bool on = true, awoken, enableSent, started;
 
-        // Sends OnEnable/OnDisable when the GameObject is active in the hierarchy.
         public bool enabled
         {
             get => on;

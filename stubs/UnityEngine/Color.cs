@@ -1,4 +1,6 @@
 // Stand-in for Unity's Color.
+using System;
+
 namespace UnityEngine
 {
     public struct Color
@@ -15,5 +17,7 @@ namespace UnityEngine
 
         public static Color Lerp(Color x, Color y, float t) => new Color(
             Mathf.Lerp(x.r, y.r, t), Mathf.Lerp(x.g, y.g, t), Mathf.Lerp(x.b, y.b, t), Mathf.Lerp(x.a, y.a, t));
+
+        public override string ToString() => FormattableString.Invariant($"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})");
     }
 }

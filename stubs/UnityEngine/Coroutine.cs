@@ -12,9 +12,5 @@ namespace UnityEngine
         internal object wait;
         internal int frame;
         internal bool done;
-
-        internal Coroutine()
-        {
-        }
     }
 }

@@ -81,12 +81,7 @@ namespace UnityEngine
         {
             Input.Frame(true);
             Time.Advance(dt);
-            foreach (var b in behaviours.ToArray())
-            {
-                if (!b.enableSent || b.started || b.Doomed) continue;
-                b.started = true;
-                Send(b, "Start");
-            }
+            Pass("Start");
             Pass("FixedUpdate");
             Pass("Update");
             foreach (var co in routines.ToArray())
@@ -96,10 +91,15 @@ namespace UnityEngine
             Input.Frame(false);
         }
 
+        // To enabled behaviours on active objects (a snapshot); Start once, before the first Update.
         static void Pass(string message)
         {
             foreach (var b in behaviours.ToArray())
-                if (b.enableSent && b.started && !b.Doomed) Send(b, message);
+            {
+                if (!b.enableSent || b.Doomed || b.started == (message == "Start")) continue;
+                b.started = true;
+                Send(b, message);
+            }
         }
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method)

@@ -9,9 +9,7 @@ namespace UnityEngine
         internal readonly List<Component> comps = new List<Component>();
         internal bool selfActive = true, asset, keep;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
+        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {

@@ -9,7 +9,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 
-        // Finds the method by name (private ones too) on the runtime type and its bases.
+        // The method by name (private too) on the runtime type or its bases.
         public Coroutine StartCoroutine(string methodName, object value)
         {
             for (var t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)

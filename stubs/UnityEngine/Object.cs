@@ -13,7 +13,7 @@ namespace UnityEngine
             set => ((this as Component)?.go ?? this).objectName = value;
         }
 
-        // Deferred: torn down at the end of the current (or, between steps, the next) frame step.
+        // Deferred to the end of the current (between steps: the next) frame step.
         public static void Destroy(Object obj)
         {
             if (obj is null || obj.dead || obj.doomed) return;

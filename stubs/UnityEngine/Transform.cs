@@ -26,7 +26,7 @@ namespace UnityEngine
         public int childCount => kids.Count;
         public Transform GetChild(int index) => kids[index];
 
-        // foreach over a Transform enumerates its children (a snapshot).
+        // foreach over a Transform enumerates its children.
         public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 
         // Like Unity: assigning the parent keeps the world position and rotation.

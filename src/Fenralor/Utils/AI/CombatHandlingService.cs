@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Fenralor.Utils.Entities;
 using Fenralor.Utils.Services;
 using Game;
@@ -36,11 +37,35 @@ namespace Fenralor.Utils.AI
         }
 
         /// <summary>
-        /// Delivers a hit to this entity.
+        /// Delivers a hit to this entity; a dead entity takes no more hits.
         /// </summary>
         public void ReceiveHit(CombatInfo info)
         {
-            throw new NotImplementedException();
+            var entity = this.locator.Get<Entity>();
+            var health = entity.HealthService();
+            if (health.HealthPoints <= 0)
+            {
+                return;
+            }
+            if (info.Victim() == null)
+            {
+                info.AddInfoComponent(new ParticipantsInfo(entity, info.Culprit()));
+            }
+            if (info.Get<LocationInfo>() == null)
+            {
+                info.AddInfoComponent(new LocationInfo(entity.Position()));
+            }
+            foreach (var modifier in this.damageReceivedModifiers.ToList())
+            {
+                info = modifier.Value(info);
+            }
+            this.DamageReceivedEvent(info);
+            var damage = info.Get<DamageInfo>();
+            health.Harm(damage == null ? 0 : damage.DamagePoints, info.Culprit());
+            if (health.HealthPoints <= 0)
+            {
+                this.locator.Get<GlobalEvents>().Invoke(new EntityDeathEvent(info));
+            }
         }
     }
 }
