@@ -9,12 +9,5 @@ namespace Game
             Attacking,
             Stunned,
         }
-
-        public CharacterStateInfo(CharacterState state)
-        {
-            State = state;
-        }
-
-        public CharacterState State { get; private set; }
     }
 }

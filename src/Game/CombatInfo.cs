@@ -1,11 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using Fenralor.Utils.Entities;
 using UnityEngine;
 
 namespace Game
 {
     /// <summary>
-    /// A hit between two entities: a container of info components (DamageInfo, ParticipantsInfo, ...).
+    /// A hit between two entities: a container of info components (DamageInfo, ParticipantsInfo, HitPropertiesInfo, ...).
     /// </summary>
     public class CombatInfo
     {
@@ -19,20 +20,12 @@ namespace Game
             }
         }
 
-        public IEnumerable<object> Components { get { return components; } }
-
         /// <summary>
         /// The first component of type T, or null.
         /// </summary>
         public T Get<T>() where T : class
         {
-            foreach (var component in components)
-            {
-                var found = component as T;
-                if (found != null)
-                    return found;
-            }
-            return null;
+            return components.OfType<T>().FirstOrDefault();
         }
 
         /// <summary>
@@ -40,9 +33,6 @@ namespace Game
         /// </summary>
         public void AddInfoComponent(object infoComponent)
         {
-            if (infoComponent == null)
-                return;
-
             components.RemoveAll(c => c.GetType() == infoComponent.GetType());
             components.Add(infoComponent);
         }
@@ -61,8 +51,8 @@ namespace Game
 
         public Vector3 ImpactDirection()
         {
-            var impact = Get<ImpactInfo>();
-            return impact == null ? Vector3.zero : impact.Direction;
+            var properties = Get<HitPropertiesInfo>();
+            return properties == null ? Vector3.zero : properties.Direction;
         }
 
         public bool IsStunning()

@@ -38,6 +38,13 @@ namespace Game
                     this.ImageCanvasGroup.alpha = 0.3f;
                     break;
 
+                case Mode.Unlocked:
+                    this.Lock.enabled = false;
+                    this.LevelTitle.color = new Color(255.0f, 255.0f, 255.0f, 1.0f);
+                    this.Medal.enabled = true;
+                    this.ImageCanvasGroup.alpha = 1.0f;
+                    break;
+
                 default:
                     break;
             }

@@ -62,5 +62,31 @@ namespace Game
             }
             this.StartCoroutine("DisplayEvent", cachedTrackerValues);
         }
+        IEnumerator DisplayEvent(Dictionary<IScoreTracker, int> trackerValues)
+        {
+            var shownTime = Time.time;
+            var shown = new List<ComboDisplayField>();
+            foreach (ComboFieldInfo s in settings)
+            {
+                foreach (var pair in trackerValues)
+                {
+                    if (pair.Key.GetType() == s.TrackerType)
+                    {
+                        s.DisplayField.Show(s.comboText, pair.Value);
+                        shown.Add(s.DisplayField);
+                    }
+                }
+            }
+            Timer t = new Timer(2.0f);
+            while (t)
+            {
+                yield return null;
+            }
+            // A field shown again since is left to the later display.
+            foreach (ComboDisplayField field in shown.FindAll(f => f.ShownTime <= shownTime))
+            {
+                field.Hide();
+            }
+        }
     }
 }

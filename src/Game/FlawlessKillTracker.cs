@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Fenralor.Utils.AI;
 using Fenralor.Utils.Entities;
 
 namespace Game
@@ -9,7 +12,7 @@ namespace Game
     public class FlawlessKillTracker : IScoreTracker
     {
         private EntityFilter playerFilter;
-        private EntityDatabase entityDatabase;
+        private readonly Dictionary<Entity, bool> unhurtSinceFirstHit = new Dictionary<Entity, bool>();
 
         public event Action<IScoreTracker, int> OnValueIncreased = delegate { };
 
@@ -18,7 +21,34 @@ namespace Game
         public FlawlessKillTracker(EntityFilter playerFilter, EntityDatabase entityDatabase)
         {
             this.playerFilter = playerFilter;
-            this.entityDatabase = entityDatabase;
+            entityDatabase.SubscribeToEntities(entity => entity.Services.Get<CombatHandlingService>().DamageReceivedEvent += this.OnDamageReceived);
+        }
+
+        private void OnDamageReceived(CombatInfo info)
+        {
+            var victim = info.Victim();
+            if (this.playerFilter.Contains(victim))
+            {
+                foreach (var enemy in this.unhurtSinceFirstHit.Keys.ToList())
+                {
+                    this.unhurtSinceFirstHit[enemy] = true;
+                }
+            }
+            else if (this.playerFilter.Contains(info.Culprit()) && !this.unhurtSinceFirstHit.ContainsKey(victim))
+            {
+                this.unhurtSinceFirstHit[victim] = true;
+                victim.HealthService().DeathEvent += (culprit, damage) => this.OnEnemyDeath(victim, culprit);
+            }
+        }
+
+        private void OnEnemyDeath(Entity enemy, Entity culprit)
+        {
+            if (this.unhurtSinceFirstHit[enemy] && this.playerFilter.Contains(culprit))
+            {
+                this.Value++;
+                this.OnValueIncreased(this, 1);
+            }
+            this.unhurtSinceFirstHit.Remove(enemy);
         }
     }
 }

@@ -1,13 +1,16 @@
 using Fenralor.Utils.AI;
+using Fenralor.Utils.Injection;
 using UnityEngine;
 
 namespace Game
 {
     /// <summary>
-    /// Spawns its prefab through SpawnService where the entity hits the ground.
+    /// Spawns its prefab through SpawnService where the entity's graphic is when its animation raises the ground impact event.
     /// </summary>
     public class GroundImpactVisualisationService : LocalService
     {
+        public const string GroundImpactEvent = "GroundImpact";
+
         [SerializeField] private GameObject impactPrefab;
 
         private GameObject root;
@@ -19,6 +22,31 @@ namespace Game
             this.root = root;
             this.owner = owner;
             this.spawnService = spawnService;
+        }
+
+        public override void OnActivate()
+        {
+            foreach (var events in this.root.GetComponentsInChildren<MecanimAnimationEvents>(true))
+            {
+                events.AnimationEvent += this.OnAnimationEvent;
+            }
+        }
+
+        public override void OnDeactivate()
+        {
+            foreach (var events in this.root.GetComponentsInChildren<MecanimAnimationEvents>(true))
+            {
+                events.AnimationEvent -= this.OnAnimationEvent;
+            }
+        }
+
+        private void OnAnimationEvent(string eventName)
+        {
+            if (eventName == GroundImpactEvent)
+            {
+                var injector = new InterfaceInjector(this.owner.GetComponent<LocalServices>().Locator);
+                this.spawnService.RequestSpawnEntity(this.impactPrefab, this.root.transform.position, this.root.transform.rotation, injector);
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using Fenralor.Utils.AI;
+using Fenralor.Utils.Injection;
 using UnityEngine;
 
 namespace Game
@@ -21,6 +22,22 @@ namespace Game
             this.owner = owner;
             this.spawnService = spawnService;
             this.combatHandling = combatHandling;
+        }
+
+        public override void OnActivate()
+        {
+            this.combatHandling.DamageReceivedEvent += this.OnDamageReceived;
+        }
+
+        public override void OnDeactivate()
+        {
+            this.combatHandling.DamageReceivedEvent -= this.OnDamageReceived;
+        }
+
+        private void OnDamageReceived(CombatInfo info)
+        {
+            var injector = new InterfaceInjector(this.owner.GetComponent<LocalServices>().Locator);
+            this.spawnService.RequestSpawnEntity(this.hitFXPrefab, info.Get<LocationInfo>().Location, this.root.transform.rotation, injector);
         }
     }
 }

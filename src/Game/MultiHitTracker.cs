@@ -1,15 +1,19 @@
 using System;
+using System.Linq;
+using Fenralor.Utils.AI;
 using Fenralor.Utils.Entities;
+using UnityEngine;
 
 namespace Game
 {
     /// <summary>
-    /// One player hit that strikes several enemies at once.
+    /// One player hit that strikes several enemies at once: its value is the number struck.
     /// </summary>
     public class MultiHitTracker : IScoreTracker
     {
         private EntityFilter playerFilter;
-        private EntityDatabase entityDatabase;
+        private int hitFrame = -1;
+        private int struck;
 
         public event Action<IScoreTracker, int> OnValueIncreased = delegate { };
 
@@ -18,7 +22,28 @@ namespace Game
         public MultiHitTracker(EntityFilter playerFilter, EntityDatabase entityDatabase)
         {
             this.playerFilter = playerFilter;
-            this.entityDatabase = entityDatabase;
+            entityDatabase.SubscribeToEntities(entity => entity.Services.Get<CombatHandlingService>().DamageReceivedEvent += this.OnDamageReceived);
+        }
+
+        private void OnDamageReceived(CombatInfo info)
+        {
+            if (!this.playerFilter.Contains(info.Culprit()))
+            {
+                return;
+            }
+            if (this.hitFrame == -2)
+            {
+                this.hitFrame = Time.frameCount;
+                this.struck = 0;
+                this.Value = 0;
+            }
+            this.struck++;
+            if (this.struck > 1)
+            {
+                var increase = this.struck - this.Value;
+                this.Value = this.struck;
+                this.OnValueIncreased(this, increase);
+            }
         }
     }
 }

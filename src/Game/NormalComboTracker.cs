@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using Fenralor.Utils;
+using Fenralor.Utils.AI;
 using Fenralor.Utils.Entities;
 
 namespace Game
@@ -9,8 +11,8 @@ namespace Game
     /// </summary>
     public class NormalComboTracker : IScoreTracker
     {
-        private GlobalEvents globalEvents;
         private EntityFilter playerFilter;
+        private Entity watchedPlayer;
 
         public event Action<IScoreTracker, int> OnValueIncreased = delegate { };
 
@@ -18,8 +20,25 @@ namespace Game
 
         public NormalComboTracker(GlobalEvents globalEvents, EntityFilter playerFilter)
         {
-            this.globalEvents = globalEvents;
             this.playerFilter = playerFilter;
+            globalEvents.Subscribe<EntityDeathEvent>(this.OnEntityDeath, false);
+        }
+
+        private void OnEntityDeath(EntityDeathEvent death)
+        {
+            var culprit = death.Info.Culprit();
+            if (!this.playerFilter.Contains(culprit))
+            {
+                return;
+            }
+            // The streak only matters from the first kill on: watch the player's hits from then.
+            if (culprit != this.watchedPlayer)
+            {
+                this.watchedPlayer = culprit;
+                culprit.Services.Get<CombatHandlingService>().DamageReceivedEvent += info => this.Value = 0;
+            }
+            this.Value++;
+            this.OnValueIncreased(this, 1);
         }
     }
 }

@@ -1,16 +1,21 @@
+using Fenralor.Utils;
 using Fenralor.Utils.AI;
+using Fenralor.Utils.Entities;
 using Fenralor.Utils.Services;
+using UnityEngine;
 
 namespace Game
 {
     /// <summary>
     /// Places the camera entity's root as its configuration says: at once, or blending over the configuration's blend time.
     /// </summary>
-    public class OnRailsCamera : LocalService, ILocatorInteractor
+    public class OnRailsCamera : LocalService, ILocatorInteractor, IUpdatable
     {
         private IServiceLocator locator;
-
-        public CameraConfiguration Configuration { get; private set; }
+        private CameraConfiguration configuration;
+        private Vector3 fromPosition;
+        private Quaternion fromRotation;
+        private Timer blend;
 
         public void RegisterLocator(IServiceLocator locator)
         {
@@ -19,12 +24,37 @@ namespace Game
 
         public void SetConfiguration(CameraConfiguration configuration)
         {
-            throw new System.NotImplementedException();
+            this.Blend(configuration, 0f);
         }
 
         public void BlendConfiguration(CameraConfiguration configuration)
         {
-            throw new System.NotImplementedException();
+            this.Blend(configuration, configuration.BlendTime);
+        }
+
+        public void Update()
+        {
+            if (this.blend == null)
+            {
+                return;
+            }
+            var root = this.locator.Get<Entity>().Transform();
+            root.position = Vector3.Lerp(this.fromPosition, this.configuration.Position, this.blend.progress);
+            root.rotation = Quaternion.Lerp(this.fromRotation, this.configuration.Rotation, this.blend.progress);
+            if (this.blend.expired)
+            {
+                this.blend = null;
+            }
+        }
+
+        private void Blend(CameraConfiguration configuration, float seconds)
+        {
+            var root = this.locator.Get<Entity>().Transform();
+            this.configuration = configuration;
+            this.fromPosition = root.position;
+            this.fromRotation = root.rotation;
+            this.blend = new Timer(seconds);
+            this.Update();
         }
     }
 }

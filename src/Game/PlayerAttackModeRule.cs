@@ -20,8 +20,7 @@ namespace Game
 
         public void RegisterLocator(IServiceLocator locator)
         {
-            attackControl = locator.Get<GraphicService>()
-                .RootObject.GetComponent<AttackControl>();
+            attackControl = locator.Get<AttackControl>();
         }
     }
 }

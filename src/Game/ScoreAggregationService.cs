@@ -5,21 +5,28 @@ using Fenralor.Utils.Services;
 namespace Game
 {
     /// <summary>
-    /// Adds every increase of its trackers to the score and raises (score, delta, trackers).
+    /// Adds every increase of its trackers to the score and raises (score, delta, trackers that increased).
     /// </summary>
     public class ScoreAggregationService : IService
     {
         public event Action<int, int, IEnumerable<IScoreTracker>> ScoreIncreasedEvent = delegate { };
 
         private ScoreTrackingService scoreTracking;
-        private List<IScoreTracker> trackers = new List<IScoreTracker>();
 
         public ScoreAggregationService(ScoreTrackingService scoreTracking, params IScoreTracker[] trackers)
         {
             this.scoreTracking = scoreTracking;
-            this.trackers.AddRange(trackers);
+            foreach (var tracker in trackers)
+            {
+                tracker.OnValueIncreased += this.OnValueIncreased;
+            }
         }
 
-        public IEnumerable<IScoreTracker> Trackers { get { return trackers; } }
+        private void OnValueIncreased(IScoreTracker tracker, int increase)
+        {
+            var score = this.scoreTracking.Score;
+            score.Value += increase;
+            this.ScoreIncreasedEvent(score.Value, increase, new[] { tracker });
+        }
     }
 }

@@ -1,10 +1,11 @@
 using Fenralor.Utils.AI;
+using Fenralor.Utils.Injection;
 using UnityEngine;
 
 namespace Game
 {
     /// <summary>
-    /// Spawns its prefab through SpawnService when one of the animation event receivers raises its event name.
+    /// Spawns its prefab through SpawnService where the entity is when one of the animation event receivers raises its event name.
     /// </summary>
     public class SpawnPrefabOnAnimEventService : LocalService
     {
@@ -20,6 +21,31 @@ namespace Game
             this.owner = owner;
             this.spawnService = spawnService;
             this.animationEvents = animationEvents;
+        }
+
+        public override void OnActivate()
+        {
+            foreach (var events in this.animationEvents)
+            {
+                events.AnimationEvent += this.OnAnimationEvent;
+            }
+        }
+
+        public override void OnDeactivate()
+        {
+            foreach (var events in this.animationEvents)
+            {
+                events.AnimationEvent -= this.OnAnimationEvent;
+            }
+        }
+
+        private void OnAnimationEvent(string eventName)
+        {
+            if (eventName == this.eventName)
+            {
+                var injector = new InterfaceInjector(this.owner.GetComponent<LocalServices>().Locator);
+                this.spawnService.RequestSpawnEntity(this.prefab, this.owner.transform.position, this.owner.transform.rotation, injector);
+            }
         }
     }
 }

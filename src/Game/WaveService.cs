@@ -35,6 +35,10 @@ namespace Game
 		private HashSet<Entity> hostiles = new HashSet<Entity>();
 		private HashSet<Entity> friendlies = new HashSet<Entity>();
 		private List<GameObject> gameObjects = new List<GameObject>();
+		public override void OnActivate()
+		{
+			Init();
+		}
 		private void Init()
 		{
 			if (initialized == false)

@@ -16,7 +16,7 @@ namespace Fenralor.Utils
             {
                 return;
             }
-            AudioSource.PlayClipAtPoint(asset.Clip, Vector3.zero, asset.Volume);
+            AudioSource.PlayClipAtPoint(asset.Clip, Vector3.zero);
         }
     }
 }

@@ -11,17 +11,17 @@ namespace Fenralor.Utils
         [SerializeField] private LocalizedText comboText;
         [SerializeField] private LocalizedText valueText;
 
+        /// <summary>
+        /// Gets the time it was last shown.
+        /// </summary>
+        public float ShownTime { get; private set; }
+
         public void Show(StringItem text, int value)
         {
+            this.ShownTime = Time.time;
             this.gameObject.SetActive(true);
-            if (this.comboText != null)
-            {
-                this.comboText.UpdateText(text);
-            }
-            if (this.valueText != null)
-            {
-                this.valueText.UpdateText(new UnlocalizedStringItem(value.ToString("n0")));
-            }
+            this.comboText.UpdateText(text);
+            this.valueText.UpdateText(new UnlocalizedStringItem(value.ToString("n0")));
         }
 
         public void Hide()

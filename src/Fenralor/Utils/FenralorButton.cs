@@ -49,10 +49,7 @@ namespace Fenralor.Utils
             this.IsInteractive = false;
         }
 
-        /// <summary>
-        /// Calls the subscribed callbacks, if interactive.
-        /// </summary>
-        public void Submit()
+        private void Submit()
         {
             if (this.IsInteractive)
             {

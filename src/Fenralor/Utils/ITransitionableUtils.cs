@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Fenralor.Utils.Services;
 
 namespace Fenralor.Utils
@@ -14,7 +15,9 @@ namespace Fenralor.Utils
         /// </summary>
         public static ITransitionHandle ExecuteIntro(ITransitionable transitionable, CoroutineService coroutineService)
         {
-            throw new System.NotImplementedException();
+            var handle = new TransitionHandle(transitionable.Name + " intro");
+            coroutineService.StartCoroutine(Run(transitionable.GetIntroRoutine(handle), handle));
+            return handle;
         }
 
         /// <summary>
@@ -22,7 +25,9 @@ namespace Fenralor.Utils
         /// </summary>
         public static ITransitionHandle ExecuteOutro(ITransitionable transitionable, CoroutineService coroutineService)
         {
-            throw new System.NotImplementedException();
+            var handle = new TransitionHandle(transitionable.Name + " outro");
+            coroutineService.StartCoroutine(Run(transitionable.GetOutroRoutine(handle), handle));
+            return handle;
         }
 
         /// <summary>
@@ -30,7 +35,22 @@ namespace Fenralor.Utils
         /// </summary>
         public static IEnumerator TransitionBundleRoutine(ITransitionHandle handle, IEnumerable<ITransitionHandle> handles)
         {
-            throw new System.NotImplementedException();
+            while (handles.Any(h => !h.IsSwitchAllowed))
+            {
+                yield return null;
+            }
+            handle.AllowSwitch();
+            while (handles.Any(h => !h.IsEnded))
+            {
+                yield return null;
+            }
+        }
+
+        // Runs the routine, then ends its handle (allowing the switch if the routine did not).
+        private static IEnumerator Run(IEnumerator routine, TransitionHandle handle)
+        {
+            yield return routine;
+            handle.End();
         }
     }
 }

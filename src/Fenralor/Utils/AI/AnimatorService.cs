@@ -9,28 +9,11 @@ namespace Fenralor.Utils.AI
     /// </summary>
     public class AnimatorService : LocalService, ILocatorInteractor
     {
-        private IServiceLocator locator;
         private Animator animator;
-
-        /// <summary>
-        /// Gets the entity's Animator, or null when it has none.
-        /// </summary>
-        public Animator Animator
-        {
-            get
-            {
-                if (this.animator == null && this.locator != null)
-                {
-                    var root = this.locator.Get<Entity>().RootObject();
-                    this.animator = root == null ? null : root.GetComponentInChildren<Animator>();
-                }
-                return this.animator;
-            }
-        }
 
         public void RegisterLocator(IServiceLocator locator)
         {
-            this.locator = locator;
+            this.animator = locator.Get<Entity>().RootObject().GetComponentInChildren<Animator>();
         }
 
         /// <summary>
@@ -38,10 +21,9 @@ namespace Fenralor.Utils.AI
         /// </summary>
         public void SetBool(string name, bool value)
         {
-            var animator = this.Animator;
-            if (animator != null)
+            if (this.animator != null)
             {
-                animator.SetBool(name, value);
+                this.animator.SetBool(name, value);
             }
         }
     }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using Fenralor.Utils.Entities;
 using Fenralor.Utils.Services;
+using Game;
 using UnityEngine;
 
 namespace Fenralor.Utils.AI
@@ -15,13 +17,14 @@ namespace Fenralor.Utils.AI
         [SerializeField] private int maxAttacking = 1;
 
         private readonly Dictionary<Entity, RequestType> holds = new Dictionary<Entity, RequestType>();
+        private readonly EntityFilter alive = GlobalServiceLocator.Instance.Get<EntityDatabase>().GetFilter(e => e.IsAlive());
 
         /// <summary>
         /// Asks to engage; the grant arrives as an EngageEvent on the entity's channel.
         /// </summary>
         public void RequestEngage(Entity entity)
         {
-            throw new System.NotImplementedException();
+            this.Request(entity, RequestType.Engage, this.maxEngaging, new EngageEvent());
         }
 
         /// <summary>
@@ -29,7 +32,7 @@ namespace Fenralor.Utils.AI
         /// </summary>
         public void RequestAttack(Entity entity)
         {
-            throw new System.NotImplementedException();
+            this.Request(entity, RequestType.Attack, this.maxAttacking, new AttackEvent());
         }
 
         /// <summary>
@@ -37,7 +40,28 @@ namespace Fenralor.Utils.AI
         /// </summary>
         public Entity RequestTarget(Entity entity, string enemyTag)
         {
-            throw new System.NotImplementedException();
+            return this.alive.Where(e => e.HasTag(enemyTag))
+                .OrderBy(e => (e.Position() - entity.Position()).sqrMagnitude).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Drops the holds of the requester and of the dead, then grants the request while fewer
+        /// than the limit hold the same.
+        /// </summary>
+        private void Request(Entity entity, RequestType type, int limit, AIEvent grant)
+        {
+            foreach (var holder in this.holds.Keys.ToList())
+            {
+                if (holder == entity || !holder.IsAlive())
+                {
+                    this.holds[holder] = RequestType.Drop;
+                }
+            }
+            if (this.holds.Values.Count(t => t == type) < limit)
+            {
+                this.holds[entity] = type;
+                entity.CommunicationChannel.Invoke(grant);
+            }
         }
     }
 }

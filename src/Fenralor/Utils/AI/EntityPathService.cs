@@ -12,22 +12,33 @@ namespace Fenralor.Utils.AI
         [SerializeField] private List<Vector3> waypoints = new List<Vector3>();
         [SerializeField] private float speed = 2f;
 
-        private IServiceLocator locator;
-        private bool reachedEnd;
+        private Transform root;
+        private int next;
 
         public void RegisterLocator(IServiceLocator locator)
         {
-            this.locator = locator;
+            this.root = locator.Get<GraphicService>().RootObject.transform;
         }
 
+        /// <summary>
+        /// Gets whether the last waypoint has been reached.
+        /// </summary>
         public bool HasReachedEnd()
         {
-            return this.reachedEnd;
+            return this.next >= this.waypoints.Count;
         }
 
         public void Update()
         {
-            throw new System.NotImplementedException();
+            if (this.HasReachedEnd())
+            {
+                return;
+            }
+            this.root.position = Vector3.MoveTowards(this.root.position, this.waypoints[this.next], this.speed * Time.deltaTime);
+            if (this.root.position == this.waypoints[this.next])
+            {
+                this.next++;
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Fenralor.Utils.Entities;
 using Fenralor.Utils.Nodes;
@@ -22,16 +23,9 @@ namespace Fenralor.Utils.AI
 
         protected override void Update()
         {
-            foreach (var node in this.ActiveNodes)
+            foreach (var updatable in this.ActiveNodes.SelectMany(Parts).OfType<IUpdatable>().ToList())
             {
-                foreach (var part in node.Links.SelectMany(l => l.Conditions).Cast<object>().Prepend(node).ToList())
-                {
-                    var updatable = part as IUpdatable;
-                    if (updatable != null)
-                    {
-                        updatable.Update();
-                    }
-                }
+                updatable.Update();
             }
             base.Update();
         }
@@ -39,7 +33,7 @@ namespace Fenralor.Utils.AI
         protected override void PrepareNode(Node node)
         {
             var channel = this.locator.Get<Entity>().CommunicationChannel;
-            foreach (var part in node.Links.SelectMany(l => l.Conditions).Cast<object>().Prepend(node))
+            foreach (var part in Parts(node))
             {
                 var locatorInteractor = part as ILocatorInteractor;
                 if (locatorInteractor != null)
@@ -52,6 +46,14 @@ namespace Fenralor.Utils.AI
                     communicant.RegisterCommunicationChannel(channel);
                 }
             }
+        }
+
+        /// <summary>
+        /// Gets the node and the conditions of its links.
+        /// </summary>
+        private static IEnumerable<object> Parts(Node node)
+        {
+            return node.Links.SelectMany(l => l.Conditions).Cast<object>().Prepend(node);
         }
     }
 }

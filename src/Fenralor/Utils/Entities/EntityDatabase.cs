@@ -12,6 +12,7 @@ namespace Fenralor.Utils.Entities
     {
         private readonly List<Entity> entities = new List<Entity>();
         private readonly List<EntityFilter> filters = new List<EntityFilter>();
+        private Action<Entity> entityAdded = delegate { };
 
         /// <summary>
         /// Gets a live view of the entities that match the predicate.
@@ -29,6 +30,15 @@ namespace Fenralor.Utils.Entities
         public EntityFilter GetAnyTagFilter(params string[] tags)
         {
             return this.GetFilter(entity => tags.Any(entity.HasTag));
+        }
+
+        /// <summary>
+        /// Calls the handler with every entity now in the database and with each one added later.
+        /// </summary>
+        public void SubscribeToEntities(Action<Entity> handler)
+        {
+            this.entities.ForEach(handler);
+            this.entityAdded += handler;
         }
 
         /// <summary>
@@ -50,6 +60,7 @@ namespace Fenralor.Utils.Entities
             {
                 filter.Add(entity);
             }
+            this.entityAdded(entity);
         }
 
         public void Remove(Entity entity)

@@ -34,7 +34,7 @@ namespace Fenralor.Utils.Localization
         /// <summary>
         /// Gets the text.
         /// </summary>
-        public virtual string Value { get { return this.text; } }
+        public string Value { get { return this.text; } }
 
         /// <summary>
         /// Gets or sets the effect the text is shown with.

@@ -7,10 +7,7 @@ namespace Fenralor.Utils.Platforms
     /// </summary>
     public static class PlatformIdentifier
     {
-        /// <summary>
-        /// Gets the platform the game runs on, from Application.platform.
-        /// </summary>
-        public static Platform Current
+        private static Platform Current
         {
             get
             {

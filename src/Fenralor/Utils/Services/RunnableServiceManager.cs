@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Fenralor.Utils.Services
 {
@@ -14,7 +15,19 @@ namespace Fenralor.Utils.Services
         /// </summary>
         public void UpdateServices(IEnumerable<IRunnableService> services)
         {
-            throw new System.NotImplementedException();
+            var wanted = new HashSet<IRunnableService>(services);
+            foreach (var service in this.running.Except(wanted).ToList())
+            {
+                this.running.Remove(service);
+                service.Stop();
+            }
+            foreach (var service in wanted)
+            {
+                if (this.running.Add(service))
+                {
+                    service.Start();
+                }
+            }
         }
     }
 }
