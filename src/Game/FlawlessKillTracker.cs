@@ -31,7 +31,7 @@ namespace Game
             {
                 foreach (var enemy in this.unhurtSinceFirstHit.Keys.ToList())
                 {
-                    this.unhurtSinceFirstHit[enemy] = true;
+                    this.unhurtSinceFirstHit[enemy] = false;
                 }
             }
             else if (this.playerFilter.Contains(info.Culprit()) && !this.unhurtSinceFirstHit.ContainsKey(victim))

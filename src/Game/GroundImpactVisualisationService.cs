@@ -9,7 +9,7 @@ namespace Game
     /// </summary>
     public class GroundImpactVisualisationService : LocalService
     {
-        public const string GroundImpactEvent = "GroundImpact";
+        private const string GroundImpactEvent = "GroundImpact";
 
         [SerializeField] private GameObject impactPrefab;
 

@@ -31,7 +31,7 @@ namespace Game
             {
                 return;
             }
-            if (this.hitFrame == -2)
+            if (this.hitFrame != Time.frameCount)
             {
                 this.hitFrame = Time.frameCount;
                 this.struck = 0;

@@ -31,7 +31,7 @@ namespace Game
             {
                 return;
             }
-            // The streak only matters from the first kill on: watch the player's hits from then.
+            // A streak starts with a kill: from then on, the hits the player takes break it.
             if (culprit != this.watchedPlayer)
             {
                 this.watchedPlayer = culprit;

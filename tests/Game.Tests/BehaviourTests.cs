@@ -133,7 +133,7 @@ namespace Game.Tests
         [Fact]
         public void ArbiterLimitsEngagingAndAttackingAndForgetsTheDead()
         {
-            var entities = Enumerable.Range(0, 3).Select(i => Spawn("Tags/Antagonist", i, 0, Health(10)).Locator.Get<Entity>()).ToList();
+            var entities = Enumerable.Range(0, 3).Select(i => Spawn("Tags/Antagonist", (3 - i) % 3, 0, Health(10)).Locator.Get<Entity>()).ToList();
             var grants = new List<string>();
             entities.ForEach(e => e.CommunicationChannel.SubscribeToAll(ev => grants.Add(entities.IndexOf(e) + ev.GetType().Name)));
             var arbiter = Global<CombatArbiter>();
@@ -141,10 +141,11 @@ namespace Game.Tests
             arbiter.RequestAttack(entities[0]);
             arbiter.RequestEngage(entities[2]);
             arbiter.RequestAttack(entities[1]);
+            arbiter.RequestAttack(entities[0]);
             entities[0].HealthService().Kill();
             arbiter.RequestAttack(entities[1]);
-            Assert.Equal(new[] { "0EngageEvent", "1EngageEvent", "0AttackEvent", "2EngageEvent", "1AttackEvent" }, grants);
-            Assert.Same(entities[1], arbiter.RequestTarget(entities[0], "Tags/Antagonist"));
+            Assert.Equal(new[] { "0EngageEvent", "1EngageEvent", "0AttackEvent", "2EngageEvent", "0AttackEvent", "1AttackEvent" }, grants);
+            Assert.Same(entities[2], arbiter.RequestTarget(entities[0], "Tags/Antagonist"));
         }
 
         [Fact]

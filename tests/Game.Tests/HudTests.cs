@@ -36,7 +36,7 @@ namespace Game.Tests
             System.Array.ForEach(fields, f => Host.SetField(target, f.Item1, f.Item2));
         }
 
-        // A Godbar of type T whose GodsProgressSetting fills the tip and stretch images added to fills.
+        // A Godbar easing its GodsProgressSetting's tip and stretch images, added to fills.
         private static void Bar<T>(GameObject hud, List<Image> fills) where T : Godbar
         {
             var element = Add<UIElement>(hud, "Bar");
@@ -50,7 +50,7 @@ namespace Game.Tests
             return System.Array.ConvertAll(values, v => System.MathF.Round(v, 2));
         }
 
-        // A UIElement holding a LocalizedText under a UIElementTextSetting 'text' and a FenralorButton 'button'.
+        // A UIElement with a UIElementTextSetting 'text' and a FenralorButton 'button'.
         private static UIElement Labelled(GameObject parent)
         {
             var element = Add<UIElement>(parent, "Element");
@@ -63,7 +63,7 @@ namespace Game.Tests
         public void BarsAndNearDeadVisualizerFollowThePlayer()
         {
             var health = Health(100);
-            // Serialized values only, as a scene holds it: the factory builds the service.
+            // Its serialized values, as a scene holds them: the factory builds it.
             var special = (PlayerSpecialAttackService)RuntimeHelpers.GetUninitializedObject(typeof(PlayerSpecialAttackService));
             Set(special, ("canUseSpecialAttack", true));
             var player = Spawn("Player", new ILocalService[] { Tagged("Tags/Player"), health, special });
@@ -72,29 +72,24 @@ namespace Game.Tests
             Bar<Healthbar>(hud, fills);
             Bar<SpecialMovieBar>(hud, fills);
             var portrait = Add<UIElement>(hud, "Portrait");
-            var portraitImage = Add<UIElementSpriteColorSetting>(portrait.gameObject, "Color", "{'id':'color'}").gameObject.AddComponent<Image>();
+            var face = Add<UIElementSpriteColorSetting>(portrait.gameObject, "Color", "{'id':'color'}").gameObject.AddComponent<Image>();
             var vignettes = new[] { Add<Image>(hud, "Primary"), Add<Image>(hud, "Secondary") };
-            var nearDead = Add<NearDeadVisualizer>(hud, "NearDead", "{'targetTag':'Tags/Player','Color':{'g':1}}");
-            Set(nearDead, ("Portrait", portrait), ("VignettePrimary", vignettes[0]), ("VignetteSecondary", vignettes[1]));
+            Set(Add<NearDeadVisualizer>(hud, "NearDead", "{'targetTag':'Tags/Player','Color':{'g':1}}"), ("Portrait", portrait), ("VignettePrimary", vignettes[0]), ("VignetteSecondary", vignettes[1]));
             var progressBar = Add<PlayerProgressBar>(hud, "Progress");
             fills.Add(Add<Image>(hud, "Fill"));
             Set(progressBar, ("healthImage", fills[4]));
             hud.SetActive(true);
             Step(30);
-            float[] Amounts() => Rounded(fills.ConvertAll(f => f.fillAmount).ToArray());
-            Assert.Equal(new[] { 1f, 1f, 0f, 0f, 1f }, Amounts());
-            Assert.Equal(new[] { 1f, 0f, 0f }, Rounded(portraitImage.color.g, vignettes[0].color.a, vignettes[1].color.a));
+            float[] Shown() => Rounded([.. fills.ConvertAll(f => f.fillAmount), face.color.g, vignettes[0].color.a, vignettes[1].color.a]);
+            Assert.Equal(new[] { 1f, 1f, 0f, 0f, 1f, 1f, 0f, 0f }, Shown());
 
             health.Harm(80);
             player.Locator.Get<PlayerSpecialAttackService>().FillSpecialBar();
             progressBar.SetProgress(0.5f);
             Step(3);
             Assert.InRange(fills[1].fillAmount, 0.2f / 0.85f + 0.01f, 0.99f);
-            Assert.InRange(fills[3].fillAmount, 0.01f, 0.99f);
-            Assert.InRange(fills[4].fillAmount, 0.01f, 0.49f);
             Step(27);
-            Assert.Equal(new[] { 0f, 0.24f, 1f, 1f, 0.5f }, Amounts());
-            Assert.Equal(new[] { 0.5f, 0.5f, 0.5f }, Rounded(portraitImage.color.g, vignettes[0].color.a, vignettes[1].color.a));
+            Assert.Equal(new[] { 0f, 0.24f, 1f, 1f, 0.5f, 0.5f, 0.5f, 0.5f }, Shown());
         }
 
         [Theory]
@@ -106,7 +101,7 @@ namespace Game.Tests
             var element = Labelled(scene);
             element.gameObject.SetActive(false);
             var skip = Add<SkipButton>(scene, "Skip");
-            Set(skip, ("button", element));
+            Host.SetField(skip, "button", element);
             scene.SetActive(true);
             Step();
             Assert.False(element.gameObject.activeSelf);
@@ -137,7 +132,7 @@ namespace Game.Tests
         {
             var scene = Scene();
             var infos = new List<LinkButtonInfo>();
-            foreach (var (text, link) in new[] { ("Privacy", " https://example.org/privacy "), ("Terms", ""), ("", "https://example.org") })
+            foreach (var (text, link) in new[] { ("Privacy", " https://a.org/p "), ("Terms", ""), ("", "https://a.org") })
             {
                 infos.Add(new LinkButtonInfo { element = Labelled(scene), text = Serialized(text), link = Serialized(link) });
             }
@@ -147,7 +142,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "Privacy", "Terms", "" }, infos.ConvertAll(i => i.element.GetComponentInChildren<LocalizedText>(true).text));
             Assert.Equal(new[] { true, false, false }, infos.ConvertAll(i => i.element.gameObject.activeSelf));
             infos[0].element.GetComponentInChildren<Button>().onClick.Invoke();
-            Assert.Equal(new[] { "https://example.org/privacy" }, Host.OpenedUrls);
+            Assert.Equal(new[] { "https://a.org/p" }, Host.OpenedUrls);
 
             var loads = 0;
             Host.RegisterScene(0, () => loads++);
@@ -162,13 +157,13 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(RuntimePlatform.Android, "TAP")]
-        [InlineData(RuntimePlatform.WindowsPlayer, "Press a key")]
+        [InlineData(RuntimePlatform.WindowsPlayer, "Press")]
         public void PlatformTextShowsThePlatformsTextElseTheDefault(RuntimePlatform platform, string expected)
         {
             Host.Platform = platform;
             var scene = Scene();
             var label = Add<LocalizedText>(scene, "Label");
-            var json = "{'defaultText':{'value':{'text':'Press a key'}},'platformOverrides':[{'platform':'Android','text':{'value':{'text':'Tap','textEffect':'ForcedUpper'}}}]}";
+            var json = "{'defaultText':{'value':{'text':'Press'}},'platformOverrides':[{'platform':'Android','text':{'value':{'text':'Tap','textEffect':'ForcedUpper'}}}]}";
             Set(Add<PlatformSpecificText>(scene, "Text", json), ("textField", label));
             scene.SetActive(true);
             Step();

@@ -140,7 +140,7 @@ namespace Game.Tests
             var events = entity.GetComponent<MecanimAnimationEvents>();
             events.OnAnimationEvent("Other");
             entity.Locator.Get<CombatHandlingService>().ReceiveHit(new CombatInfo(new DamageInfo(1), new LocationInfo(Vector3.up)));
-            events.OnAnimationEvent(GroundImpactVisualisationService.GroundImpactEvent);
+            events.OnAnimationEvent("GroundImpact");
             events.OnAnimationEvent("Step");
             Assert.Equal(new[] { "Hit(Clone)", "Impact(Clone)", "Step(Clone)" }, Probe.All.Select(p => p.name));
             Assert.Equal(new[] { Vector3.up, Vector3.one, Vector3.one }, Probe.All.Select(p => p.transform.position));
