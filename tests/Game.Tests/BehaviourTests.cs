@@ -24,11 +24,7 @@ namespace Game.Tests
         private static StateActivator Behave(LocalServices entity, bool loop, Node start, params Rule[] rules)
         {
             var canvas = ScriptableObject.CreateInstance<NodeCanvas>();
-            var states = new List<Node> { start ?? new State() };
-            while (states.Count < rules.Length + (loop ? 0 : 1))
-            {
-                states.Add(new State());
-            }
+            var states = Enumerable.Range(0, rules.Length + (loop ? 0 : 1)).Select(i => i == 0 && start != null ? start : new State()).ToList();
             for (var i = 0; i < rules.Length; i++)
             {
                 states[i].AddLink(states[(i + 1) % states.Count], rules[i]);
@@ -39,9 +35,9 @@ namespace Game.Tests
             return machine;
         }
 
-        private static int Current(StateActivator machine)
+        private static int Current(StateActivator m)
         {
-            return machine.nodesInstance.EnumerateNodes().ToList().IndexOf(machine.ActiveNodes.Single());
+            return m.nodesInstance.EnumerateNodes().ToList().IndexOf(m.ActiveNodes.Single());
         }
 
         private static LocalServices Spawn(string tag, float x, float z, params ILocalService[] services)
@@ -58,21 +54,18 @@ namespace Game.Tests
             var machine = Behave(player, false, null, Configure(new PlayerAttackModeRule(), "{'AttackInputType':'Attack_Heavy'}"));
             var animator = player.GetComponent<Animator>();
             var attack = player.Locator.Get<AttackControl>();
-            var defence = player.Locator.Get<DefenceControl>();
             Step();
             attack.SetInput(AttackInput.Attack_Normal);
-            defence.SetInput(DefenceInput.Defend);
+            player.Locator.Get<DefenceControl>().SetInput(DefenceInput.Defend);
             Assert.True(animator.GetBool("input_attack_normal") && animator.GetBool("input_defend"));
             Step();
-            Assert.False(animator.GetBool("input_attack_normal") || animator.GetBool("input_defend"));
-            Assert.Equal(0, Current(machine));
+            Assert.False(animator.GetBool("input_attack_normal") || animator.GetBool("input_defend") || Current(machine) > 0);
             attack.SetInput(AttackInput.Attack_Heavy);
             Step();
             Assert.Equal(1, Current(machine));
             attack.SetInput(AttackInput.Attack_Special);
             attack.SetInput(AttackInput.Attack_Normal);
-            Assert.Equal(AttackInput.Attack_Special, attack.Input);
-            Assert.False(animator.GetBool("input_attack_normal"));
+            Assert.True(attack.Input == AttackInput.Attack_Special && !animator.GetBool("input_attack_normal"));
         }
 
         [Fact]
@@ -81,18 +74,14 @@ namespace Game.Tests
             Spawn("Tags/Camera", 0, 0);
             var enemy = Spawn("Tags/Antagonist", 3, 0);
             var player = Spawn("Tags/Player", 0, 0);
-            var machine = Behave(player, false,
-                Configure(new PlayerCombatTargeting(), "{'targetTag':'Tags/Antagonist','range_focal':4,'range_peripheral':1.5}"),
-                Configure(new HasTargetEntityRule(), Assist + "}"),
-                Configure(new AttackTargetDistanceRule(), Assist + ",'maxDistance':2}"));
+            var machine = Behave(player, false, Configure(new PlayerCombatTargeting(), "{'targetTag':'Tags/Antagonist','range_focal':4,'range_peripheral':1.5}"),
+                Configure(new HasTargetEntityRule(), Assist + "}"), Configure(new AttackTargetDistanceRule(), Assist + ",'maxDistance':2}"));
             var animator = player.GetComponent<Animator>();
             Step(2);
-            Assert.False(animator.GetBool("combat_range"));
-            Assert.Equal(0, Current(machine));
+            Assert.False(animator.GetBool("combat_range") || Current(machine) > 0);
             Host.SetAxis("Horizontal", 1);
             Step(2);
-            Assert.True(animator.GetBool("combat_range"));
-            Assert.Equal(1, Current(machine));
+            Assert.True(animator.GetBool("combat_range") && Current(machine) == 1);
             enemy.transform.position = new Vector3(2, 0, 0);
             Step();
             Assert.Equal(2, Current(machine));
@@ -125,8 +114,7 @@ namespace Game.Tests
             Step(20);
             Assert.Equal(new[] { 0, 0 }, machines.Select(Current));
             Step(80);
-            Assert.Equal(new Vector3(2, 0, 1), enemies[1].transform.position);
-            Assert.Equal(new[] { 4, 3 }, machines.Select(Current));
+            Assert.Equal((new Vector3(2, 0, 1), 4, 3), (enemies[1].transform.position, Current(machines[0]), Current(machines[1])));
             Assert.Same(player.Locator.Get<Entity>(), enemies[1].Locator.Get<CombatArbiterTargetProvider>().TargetEntity);
         }
 
@@ -135,7 +123,7 @@ namespace Game.Tests
         {
             var entities = Enumerable.Range(0, 3).Select(i => Spawn("Tags/Antagonist", (3 - i) % 3, 0, Health(10)).Locator.Get<Entity>()).ToList();
             var grants = new List<string>();
-            entities.ForEach(e => e.CommunicationChannel.SubscribeToAll(ev => grants.Add(entities.IndexOf(e) + ev.GetType().Name)));
+            entities.ForEach(e => e.CommunicationChannel.SubscribeToAll(ev => grants.Add(entities.IndexOf(e) + ev.GetType().Name.Substring(0, 1))));
             var arbiter = Global<CombatArbiter>();
             entities.ForEach(arbiter.RequestEngage);
             arbiter.RequestAttack(entities[0]);
@@ -144,51 +132,31 @@ namespace Game.Tests
             arbiter.RequestAttack(entities[0]);
             entities[0].HealthService().Kill();
             arbiter.RequestAttack(entities[1]);
-            Assert.Equal(new[] { "0EngageEvent", "1EngageEvent", "0AttackEvent", "2EngageEvent", "0AttackEvent", "1AttackEvent" }, grants);
+            Assert.Equal("0E 1E 0A 2E 0A 1A", string.Join(" ", grants));
             Assert.Same(entities[2], arbiter.RequestTarget(entities[0], "Tags/Antagonist"));
         }
 
         [Fact]
-        public void TutorialRulesWaitForTheActionAndTheTimeOutAndTheHintHidesOnMovement()
+        public void TutorialRulesWaitForTheActionAndTheTimeOutEachTimeAndTheHintHidesOnMovement()
         {
-            var machine = Behave(Spawn("Tags/Player", 0, 0), false, null, Configure(new PlayerMovementRule(), "{'timeOut':0.5}"),
+            var machine = Behave(Spawn("Tags/Player", 0, 0), true, null, Configure(new PlayerMovementRule(), "{'timeOut':0.5}"),
                 Configure(new PlayerDefendRule(), "{'timeOut':0.5}"), Configure(new PlayerHeavyAttackRule(), "{'timeOut':0.5}"));
             var hint = new GameObject("Hint");
             var checker = new GameObject("Checker").AddComponent<MovementChecker>();
             Host.SetField(checker, "MovementArea", hint);
             new InterfaceInjector(GlobalServiceLocator.Instance).Inject(checker.gameObject);
-            var events = new IEvent[] { new PlayerDefendEvent(), new PlayerHeavyAttackEvent() };
-            for (var state = 0; state < 3; state++)
+            // Twice round: the stick moves, then each event in turn (a heavy attack comes while its rule does not listen).
+            for (var i = 0; i < 6; i++)
             {
                 Step(35);
-                Assert.Equal(state, Current(machine));
-                Assert.Equal(state == 0, hint.activeSelf);
-                if (state == 0)
-                {
-                    Host.SetAxis("Vertical", -1);
-                }
-                else
-                {
-                    Global<GlobalEvents>().Invoke(events[state - 1]);
-                }
+                Assert.Equal((i % 3, i == 0), (Current(machine), hint.activeSelf));
+                Host.SetAxis("Vertical", -1);
+                Global<GlobalEvents>().Invoke(i % 3 == 1 ? (IEvent)new PlayerDefendEvent() : new PlayerHeavyAttackEvent());
                 Step(20);
-                Assert.Equal(state, Current(machine));
+                Host.SetAxis("Vertical", 0);
+                Assert.Equal(i % 3, Current(machine));
                 Step(15);
-                Assert.Equal(state + 1, Current(machine));
-            }
-        }
-
-        [Fact]
-        public void RulesOfAStateEnteredAgainAreRegisteredAgain()
-        {
-            var machine = Behave(Spawn("Tags/Player", 0, 0), true, null,
-                Configure(new PlayerDefendRule(), "{'timeOut':0}"), Configure(new PlayerHeavyAttackRule(), "{'timeOut':0}"));
-            foreach (var state in new[] { 1, 0, 1 })
-            {
-                Step();
-                Global<GlobalEvents>().Invoke(state == 1 ? (IEvent)new PlayerDefendEvent() : new PlayerHeavyAttackEvent());
-                Step();
-                Assert.Equal(state, Current(machine));
+                Assert.Equal((i + 1) % 3, Current(machine));
             }
         }
     }

@@ -107,7 +107,9 @@ namespace Game.Tests
             Assert.NotSame(events, locator.Get<GlobalEvents>());
 
             locator.Reset();
-            Assert.DoesNotContain(coroutines, locator.CurrentServices);
+            Step();
+            Assert.Empty(locator.CurrentServices);
+            Assert.False(coroutines);
         }
     }
 }

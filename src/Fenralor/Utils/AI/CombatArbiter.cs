@@ -17,7 +17,7 @@ namespace Fenralor.Utils.AI
         [SerializeField] private int maxAttacking = 1;
 
         private readonly Dictionary<Entity, RequestType> holds = new Dictionary<Entity, RequestType>();
-        private readonly EntityFilter alive = GlobalServiceLocator.Instance.Get<EntityDatabase>().GetFilter(e => true);
+        private readonly EntityFilter alive = GlobalServiceLocator.Instance.Get<EntityDatabase>().GetFilter(e => e.IsAlive());
 
         /// <summary>
         /// Asks to engage; the grant arrives as an EngageEvent on the entity's channel.

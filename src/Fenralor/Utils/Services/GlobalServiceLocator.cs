@@ -99,10 +99,15 @@ namespace Fenralor.Utils.Services
         }
 
         /// <summary>
-        /// Forgets every service, so that a reloaded scene starts with fresh ones.
+        /// Forgets every service, so that a reloaded scene starts with fresh ones; the GameObjects
+        /// of MonoBehaviour services, kept across scene loads, are destroyed.
         /// </summary>
         public void Reset()
         {
+            foreach (var behaviour in this.services.Values.OfType<MonoBehaviour>().Where(b => b))
+            {
+                UnityEngine.Object.Destroy(behaviour.gameObject);
+            }
             this.services.Clear();
         }
 
