@@ -10,10 +10,9 @@ namespace Fenralor.Utils
         private System.Action skipped;
         private System.Action allowedToSwitch;
 
-        public TransitionHandle(string name, bool blockInteractivity = false)
+        public TransitionHandle(string name)
         {
             this.Name = name;
-            this.BlockInteractivity = blockInteractivity;
         }
 
         public event System.Action Ended
@@ -42,7 +41,7 @@ namespace Fenralor.Utils
 
         public bool IsSwitchAllowed { get; private set; }
 
-        public bool BlockInteractivity { get; private set; }
+        public bool BlockInteractivity { get { return false; } }
 
         public void AllowSwitch()
         {
