@@ -28,6 +28,7 @@ namespace Game
         public override void OnActivate()
         {
             base.OnActivate();
+            this.valid = false;
             this.stateService.onStateEntered += HandleOnStateEntered;
         }
 
@@ -68,6 +69,7 @@ namespace Game
         public override void OnActivate()
         {
             base.OnActivate();
+            this.valid = false;
             this.stateService.onStateExited += HandleOnStateExited;
         }
 

@@ -18,9 +18,16 @@ namespace Game
             specialAttackService.AttackEndedEvent += OnSpecialAttackEnded;
         }
 
+        public override void OnActivate()
+        {
+            base.OnActivate();
+            isValid = false;
+        }
+
         public override void OnDeactivate()
         {
             base.OnDeactivate();
+            specialAttackService.AttackEndedEvent -= OnSpecialAttackEnded;
         }
 
         private void OnSpecialAttackEnded()

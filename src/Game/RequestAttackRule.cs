@@ -43,6 +43,7 @@ namespace Game
         public override void OnActivate()
         {
             base.OnActivate();
+            receivedPermission = false;
             timer = new Timer(Random.Range(1 - timeDeviation, 1 + timeDeviation) * pauseBeforeAttackTime);
         }
 

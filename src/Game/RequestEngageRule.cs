@@ -35,6 +35,12 @@ namespace Game
             this.communicationChannel = communicationChannel;
             this.communicationChannel.Subscribe<EngageEvent>(OnEngage);
         }
+
+        public override void OnActivate()
+        {
+            base.OnActivate();
+            receivedPermission = false;
+        }
         
         public override void OnDeactivate()
         {

@@ -13,32 +13,7 @@ namespace Game.Tests
 {
     public class BehaviourTests : SceneTest
     {
-        private class State : Fenralor.Utils.Services.Action
-        {
-        }
-
         private const string Assist = "{'targetProviderType':'Fenralor.Utils.Entities.PlayerTargetAssistTargetProvider'";
-
-        // The entity's machine runs states, the start one first, each left for the next through one rule
-        // (with loop, the last one back to the start).
-        private static StateActivator Behave(LocalServices entity, bool loop, Node start, params Rule[] rules)
-        {
-            var canvas = ScriptableObject.CreateInstance<NodeCanvas>();
-            var states = Enumerable.Range(0, rules.Length + (loop ? 0 : 1)).Select(i => i == 0 && start != null ? start : new State()).ToList();
-            for (var i = 0; i < rules.Length; i++)
-            {
-                states[i].AddLink(states[(i + 1) % states.Count], rules[i]);
-            }
-            states.ForEach(canvas.AddNode);
-            var machine = entity.GetComponent<StateActivator>();
-            Host.SetField(machine, "canvas", canvas);
-            return machine;
-        }
-
-        private static int Current(StateActivator m)
-        {
-            return m.nodesInstance.EnumerateNodes().ToList().IndexOf(m.ActiveNodes.Single());
-        }
 
         private static LocalServices Spawn(string tag, float x, float z, params ILocalService[] services)
         {
@@ -51,7 +26,7 @@ namespace Game.Tests
         public void ControlsSetTheAnimatorInputsForAFrameAndDriveTheAttackModeRule()
         {
             var player = Spawn("Tags/Player", 0, 0);
-            var machine = Behave(player, false, null, Configure(new PlayerAttackModeRule(), "{'AttackInputType':'Attack_Heavy'}"));
+            var machine = Behave(player, -1, null, Configure(new PlayerAttackModeRule(), "{'AttackInputType':'Attack_Heavy'}"));
             var animator = player.GetComponent<Animator>();
             var attack = player.Locator.Get<AttackControl>();
             Step();
@@ -74,7 +49,7 @@ namespace Game.Tests
             Spawn("Tags/Camera", 0, 0);
             var enemy = Spawn("Tags/Antagonist", 3, 0);
             var player = Spawn("Tags/Player", 0, 0);
-            var machine = Behave(player, false, Configure(new PlayerCombatTargeting(), "{'targetTag':'Tags/Antagonist','range_focal':4,'range_peripheral':1.5}"),
+            var machine = Behave(player, -1, Configure(new PlayerCombatTargeting(), "{'targetTag':'Tags/Antagonist','range_focal':4,'range_peripheral':1.5}"),
                 Configure(new HasTargetEntityRule(), Assist + "}"), Configure(new AttackTargetDistanceRule(), Assist + ",'maxDistance':2}"));
             var animator = player.GetComponent<Animator>();
             Step(2);
@@ -103,23 +78,34 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EnemiesWalkTheirPathThenThreatenEngageAndAttackOneAtATime()
+        public void EnemiesWalkTheirPathThreatenThenEngageWaitAndAttackInTurn()
         {
             var player = Spawn("Tags/Player", 0, 3);
             var enemies = new[] { 1, 2 }.Select(x => Spawn("Tags/Antagonist", 0, 0,
                 Configure(new EntityPathService(), "{'waypoints':[{'x':" + x + ",'y':0,'z':1}]}"))).ToList();
-            var machines = enemies.Select(e => Behave(e, false, null, new EntityAwakeRule(),
+            var machines = enemies.Select(e => Behave(e, 2, null, new EntityAwakeRule(),
                 Configure(new RequestThreatenRule(), "{'enemyTag':'Tags/Player'}"),
-                new RequestEngageRule(), Configure(new RequestAttackRule(), "{'pauseBeforeAttackTime':0}"))).ToList();
+                new RequestEngageRule(), Configure(new RequestAttackRule(), "{'pauseBeforeAttackTime':0.5,'timeDeviation':0}"))).ToList();
             Step(20);
             Assert.Equal(new[] { 0, 0 }, machines.Select(Current));
-            Step(80);
-            Assert.Equal((new Vector3(2, 0, 1), 4, 3), (enemies[1].transform.position, Current(machines[0]), Current(machines[1])));
+            // Each granted attack leads from the waiting state (3) back to engaging (2).
+            var attacks = new List<(int Frame, int Enemy)>();
+            for (var frame = 0; frame < 200; frame++)
+            {
+                var waiting = machines.Select(m => Current(m) == 3).ToList();
+                Step();
+                attacks.AddRange(Enumerable.Range(0, 2).Where(i => waiting[i] && Current(machines[i]) == 2).Select(i => (frame, i)));
+            }
+            Assert.Equal(new Vector3(2, 0, 1), enemies[1].transform.position);
             Assert.Same(player.Locator.Get<Entity>(), enemies[1].Locator.Get<CombatArbiterTargetProvider>().TargetEntity);
+            Assert.Equal(attacks.Count, attacks.Select(a => a.Frame).Distinct().Count());
+            var turns = attacks.GroupBy(a => a.Enemy, a => a.Frame).ToList();
+            Assert.Equal(2, turns.Count);
+            Assert.All(turns, t => Assert.All(t.Zip(t.Skip(1)), p => Assert.InRange(p.Second - p.First, 30, 40)));
         }
 
         [Fact]
-        public void ArbiterLimitsEngagingAndAttackingAndForgetsTheDead()
+        public void ArbiterLimitsEngagingAndAttackingKeepsHoldsWhenDeniedAndForgetsTheDead()
         {
             var entities = Enumerable.Range(0, 3).Select(i => Spawn("Tags/Antagonist", (3 - i) % 3, 0, Health(10)).Locator.Get<Entity>()).ToList();
             var grants = new List<string>();
@@ -129,17 +115,19 @@ namespace Game.Tests
             arbiter.RequestAttack(entities[0]);
             arbiter.RequestEngage(entities[2]);
             arbiter.RequestAttack(entities[1]);
+            arbiter.RequestEngage(entities[2]);
             arbiter.RequestAttack(entities[0]);
             entities[0].HealthService().Kill();
             arbiter.RequestAttack(entities[1]);
-            Assert.Equal("0E 1E 0A 2E 0A 1A", string.Join(" ", grants));
+            arbiter.RequestEngage(entities[2]);
+            Assert.Equal("0E 1E 0A 0A 1A 2E", string.Join(" ", grants));
             Assert.Same(entities[2], arbiter.RequestTarget(entities[0], "Tags/Antagonist"));
         }
 
         [Fact]
         public void TutorialRulesWaitForTheActionAndTheTimeOutEachTimeAndTheHintHidesOnMovement()
         {
-            var machine = Behave(Spawn("Tags/Player", 0, 0), true, null, Configure(new PlayerMovementRule(), "{'timeOut':0.5}"),
+            var machine = Behave(Spawn("Tags/Player", 0, 0), 0, null, Configure(new PlayerMovementRule(), "{'timeOut':0.5}"),
                 Configure(new PlayerDefendRule(), "{'timeOut':0.5}"), Configure(new PlayerHeavyAttackRule(), "{'timeOut':0.5}"));
             var hint = new GameObject("Hint");
             var checker = new GameObject("Checker").AddComponent<MovementChecker>();

@@ -16,17 +16,9 @@ namespace Game.Tests
         // A configured service as the scene's serializer makes it: no constructor run.
         static T Unbuilt<T>() => (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
 
-        // As the behaviour machine does: the entity's locator, then OnActivate.
-        static T Run<T>(LocalServices entity, T rule) where T : Rule, ILocatorInteractor
-        {
-            rule.RegisterLocator(entity.Locator);
-            rule.OnActivate();
-            return rule;
-        }
-
         static LocalServices Fighter(string name, int health, params string[] tags)
         {
-            return Spawn(name, new ILocalService[] { Tagged(tags), Health(health), Unbuilt<DefendModifierService>() });
+            return Spawn(name, new ILocalService[] { Tagged(tags), Health(health), Unbuilt<DefendModifierService>() }, typeof(StateActivator));
         }
 
         static CombatInfo Hit(LocalServices victim, int damage, LocalServices culprit = null, bool stunning = false, bool interrupting = false, bool blockBreaking = false)
@@ -41,7 +33,7 @@ namespace Game.Tests
         {
             var entity = Fighter("e", 10);
             var health = entity.Locator.Get<HealthService>();
-            var dead = Run(entity, new EntityDeadRule());
+            var machine = Behave(entity, -1, null, new EntityDeadRule());
             Entity killer = null;
             health.DeathEvent += (culprit, damage) => killer = culprit;
             health.Harm(4);
@@ -49,12 +41,12 @@ namespace Game.Tests
             Assert.Equal(10, health.HealthPoints);
             health.Harm(3);
             Assert.Equal(7, health.HealthPoints);
-            Assert.False(dead.Valid);
+            Assert.Equal("0", Trace(machine, 1));
             var culprit = Tagged();
             health.Harm(20, culprit);
             Assert.Equal(0, health.HealthPoints);
             Assert.Same(culprit, killer);
-            Assert.True(dead.Valid);
+            Assert.Equal("1", Trace(machine, 1));
             var other = Fighter("o", 3).Locator.Get<HealthService>();
             other.Kill();
             Assert.Equal(0, other.HealthPoints);
@@ -66,18 +58,17 @@ namespace Game.Tests
             var victim = Fighter("victim", 10);
             var culprit = Fighter("culprit", 10);
             victim.transform.position = new Vector3(3, 0, 4);
-            var stun = Run(victim, new CombatHitStunRule());
-            var interrupt = Run(victim, new CombatHitInterruptRule());
+            var machine = Behave(victim, -1, null, new CombatHitStunRule(), new CombatHitInterruptRule());
+            Step();
             EntityDeathEvent death = null;
             Global<GlobalEvents>().Subscribe<EntityDeathEvent>(e => death = e);
             victim.Locator.Get<CharacterStateService>().EnterState(State.Defending);
             Assert.True(Hit(victim, 4, culprit, stunning: true).Get<WasBlockedInfo>().WasBlocked);
             Assert.Equal(10, victim.Locator.Get<HealthService>().HealthPoints);
-            Assert.True(stun.Valid);
-            Assert.False(interrupt.Valid);
+            Assert.Equal("11", Trace(machine, 2));
             victim.Locator.Get<CharacterStateService>().ExitState(State.Defending);
             Assert.Null(Hit(victim, 4, culprit, interrupting: true).Get<WasBlockedInfo>());
-            Assert.True(interrupt.Valid);
+            Assert.Equal("2", Trace(machine, 1));
             Assert.Null(death);
             Hit(victim, 9, culprit);
             Assert.Same(victim.Locator.Get<Entity>(), death.Info.Victim());
@@ -99,31 +90,35 @@ namespace Game.Tests
         public void DeadEntityTakesNoHitAndNoHealing()
         {
             var victim = Fighter("victim", 5);
+            var machine = Behave(victim, -1, null, new CombatHitStunRule());
+            Step();
             var deaths = 0;
             Global<GlobalEvents>().Subscribe<EntityDeathEvent>(e => deaths++);
             Hit(victim, 9);
-            var stun = Run(victim, new CombatHitStunRule());
             Hit(victim, 9, stunning: true);
             victim.Locator.Get<HealthService>().Heal(3);
             Assert.Equal(1, deaths);
-            Assert.False(stun.Valid);
+            Assert.Equal("0", Trace(machine, 1));
             Assert.Equal(0, victim.Locator.Get<HealthService>().HealthPoints);
         }
 
         [Fact]
-        public void StateRulesFollowReportedStates()
+        public void StateRulesFollowReportedStatesEachRound()
         {
-            var entity = Spawn("e", new ILocalService[] { Tagged() });
-            var entered = Run(entity, Configure(new CharacterStateEnteredRule(), "{'enterState':'Defending'}"));
-            var exited = Run(entity, Configure(new CharacterStateExitedRule(), "{'exitState':'Defending'}"));
+            var entity = Fighter("e", 10);
+            var machine = Behave(entity, 0, null, Configure(new CharacterStateEnteredRule(), "{'enterState':'Defending'}"),
+                Configure(new CharacterStateExitedRule(), "{'exitState':'Defending'}"));
             var states = entity.Locator.Get<CharacterStateService>();
-            states.EnterState(State.Attacking);
-            states.ExitState(State.Attacking);
-            states.EnterState(State.Defending);
-            Assert.True(entered.Valid);
-            Assert.False(exited.Valid);
-            states.ExitState(State.Defending);
-            Assert.True(exited.Valid);
+            for (var round = 0; round < 2; round++)
+            {
+                states.EnterState(State.Attacking);
+                states.ExitState(State.Attacking);
+                Assert.Equal("000", Trace(machine, 3));
+                states.EnterState(State.Defending);
+                Assert.Equal("111", Trace(machine, 3));
+                states.ExitState(State.Defending);
+                Assert.Equal("000", Trace(machine, 3));
+            }
         }
 
         [Fact]

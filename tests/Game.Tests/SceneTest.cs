@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Fenralor.Utils.AI;
 using Fenralor.Utils.Entities;
+using Fenralor.Utils.Nodes;
 using Fenralor.Utils.Services;
 using UnityEngine;
 using Xunit;
@@ -15,6 +17,10 @@ namespace Game.Tests
     /// </summary>
     public abstract class SceneTest : IDisposable
     {
+        private class State : Fenralor.Utils.Services.Action
+        {
+        }
+
         protected SceneTest()
         {
             Host.Reset();
@@ -72,6 +78,40 @@ namespace Game.Tests
             Host.SetField(localServices, "services", new List<ILocalService>(services));
             gameObject.SetActive(true);
             return localServices;
+        }
+
+        /// <summary>
+        /// Gives the entity's machine states, the start one first, each left for the next through one
+        /// rule; with back at 0 or more, the last rule leads back to the state at that index.
+        /// </summary>
+        protected static StateActivator Behave(LocalServices entity, int back, Node start, params Rule[] rules)
+        {
+            var canvas = ScriptableObject.CreateInstance<NodeCanvas>();
+            var states = Enumerable.Range(0, rules.Length + (back < 0 ? 1 : 0)).Select(i => i == 0 && start != null ? start : new State()).ToList<Node>();
+            for (var i = 0; i < rules.Length; i++)
+            {
+                var link = new Link();
+                Host.SetField(link, "destination", states[i + 1 < states.Count ? i + 1 : back]);
+                Host.SetField(link, "conditions", new List<LinkCondition> { rules[i] });
+                Host.SetField(states[i], "links", new List<Link> { link });
+            }
+            states.ForEach(canvas.AddNode);
+            var machine = entity.GetComponent<StateActivator>();
+            Host.SetField(machine, "canvas", canvas);
+            return machine;
+        }
+
+        protected static int Current(StateActivator machine)
+        {
+            return machine.nodesInstance.EnumerateNodes().ToList().IndexOf(machine.ActiveNodes.Single());
+        }
+
+        /// <summary>
+        /// The machine's state after each of the frames.
+        /// </summary>
+        protected static string Trace(StateActivator machine, int frames)
+        {
+            return string.Concat(Enumerable.Range(0, frames).Select(i => { Step(); return Current(machine); }));
         }
 
         protected static void Step(int frames = 1, float deltaTime = 1f / 60f)

@@ -45,19 +45,19 @@ namespace Fenralor.Utils.AI
         }
 
         /// <summary>
-        /// Drops the holds of the requester and of the dead, then grants the request while fewer
-        /// than the limit hold the same.
+        /// Drops the holds of the dead, then grants the request while fewer than the limit of the
+        /// others hold the same (an attacker is engaged too); a denied request changes no hold.
         /// </summary>
         private void Request(Entity entity, RequestType type, int limit, AIEvent grant)
         {
             foreach (var holder in this.holds.Keys.ToList())
             {
-                if (holder == entity || !holder.IsAlive())
+                if (!holder.IsAlive())
                 {
                     this.holds[holder] = RequestType.Drop;
                 }
             }
-            if (this.holds.Values.Count(t => t == type) < limit)
+            if (this.holds.Count(h => h.Key != entity && h.Value >= type) < limit)
             {
                 this.holds[entity] = type;
                 entity.CommunicationChannel.Invoke(grant);
