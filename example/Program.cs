@@ -55,18 +55,18 @@ namespace Example
                     Host.SetAxis("Horizontal", Number(words, 1, 0));
                     Host.SetAxis("Vertical", Number(words, 2, 0));
                     break;
-                case "attack": scene.Attack.onClick.Invoke(); break;
-                case "heavy": scene.HeavyAttack.onClick.Invoke(); break;
-                case "special": scene.SpecialAttack.onClick.Invoke(); break;
+                case "attack": Host.Click(scene.Attack); break;
+                case "heavy": Host.Click(scene.HeavyAttack); break;
+                case "special": Host.Click(scene.SpecialAttack); break;
                 case "defend":
-                    scene.Defend.onClick.Invoke();
+                    Host.Click(scene.Defend);
                     player.Get<CharacterStateService>().EnterState(CharacterStateInfo.CharacterState.Defending);
                     defendingUntil = Time.time + 1f;
                     break;
                 case "hit":
                     var target = player.Get<PlayerTargetAssistTargetProvider>().TargetEntity
                         ?? scene.Enemies.Select(e => e.Locator.Get<Entity>()).FirstOrDefault(e => e.IsAlive());
-                    if (target != null)
+                    if (target != null && player.Get<Entity>().IsAlive())
                     {
                         Hit(target, player.Get<Entity>(), (int)Number(words, 1, 1));
                     }
@@ -111,9 +111,10 @@ namespace Example
         {
             var player = scene.Player.Locator;
             var respawn = GlobalServiceLocator.Instance.Get<RespawnMonitoringService>().ShouldRespawn;
-            Console.WriteLine("HEALTH {0} {1}   SPECIAL {2}   SCORE {3} {4}",
+            Console.WriteLine("HEALTH {0} {1}   SPECIAL {2}   SCORE {3} {4}  {5}",
                 Bar(scene.HealthBar.CurrentProgress), player.Get<HealthService>().HealthPoints, Bar(scene.SpecialBar.CurrentProgress),
-                scene.Score.text, scene.Delta.gameObject.activeInHierarchy ? scene.Delta.text : "");
+                scene.Score.text, scene.Delta.gameObject.activeInHierarchy ? scene.Delta.text : "",
+                string.Join("  ", scene.Combos.Where(c => c.gameObject.activeInHierarchy).Select(c => string.Join(" ", c.GetComponentsInChildren<LocalizedText>().Select(t => t.text)))));
             Console.WriteLine("enemies left {0}   target {1}   {2}{3}{4}{5}",
                 scene.Wave.CurrentEntityCount, player.Get<PlayerTargetAssistTargetProvider>().TargetEntity == null ? "none" : "in range",
                 scene.MovementHint.activeSelf ? "[move the stick to walk]  " : "",

@@ -15,7 +15,7 @@ namespace Example
 {
     /// <summary>
     /// The scene Unity would load, built in code: the engine and its scene files are not here. It
-    /// places the objects, sets their serialized fields and wires the HUD's buttons, and no more.
+    /// places the objects and sets their serialized fields, and no more.
     /// </summary>
     public class Scene
     {
@@ -24,6 +24,7 @@ namespace Example
         public readonly List<LocalServices> Enemies = new List<LocalServices>();
         public GodsProgressSetting HealthBar, SpecialBar;
         public LocalizedText Score, Delta;
+        public readonly List<ComboDisplayField> Combos = new List<ComboDisplayField>();
         public GameObject MovementHint;
         public SkipButton Skip;
         public Button Attack, HeavyAttack, SpecialAttack, Defend;
@@ -70,6 +71,22 @@ namespace Example
             Host.SetField(scoreField.AddComponent<UIElementScoreField>(), "currentScoreField", score);
             Host.SetField(scoreField.GetComponent<UIElementScoreField>(), "deltaScoreField", delta);
             Host.SetField(scoreField.AddComponent<ScoreDisplay>(), "scoreDisplay", scoreField.AddComponent<UIElement>());
+            var combos = new List<ComboFieldInfo>();
+            foreach (var (tracker, text) in new[] { (typeof(NormalComboTracker), "streak"), (typeof(MultiHitTracker), "multi-hit"), (typeof(FlawlessKillTracker), "flawless") })
+            {
+                var display = Inactive(text, scoreField).AddComponent<ComboDisplayField>();
+                foreach (var field in new[] { "comboText", "valueText" })
+                {
+                    var label = new GameObject(field);
+                    label.transform.parent = display.transform;
+                    Host.SetField(display, field, label.AddComponent<LocalizedText>());
+                }
+                var info = Configure(new ComboFieldInfo(), "{'trackerType':{'typeName':'" + tracker.FullName + "'},'comboText':{'value':{'text':'" + text + "'}}}");
+                Host.SetField(info, "displayField", display);
+                combos.Add(info);
+                this.Combos.Add(display);
+            }
+            Host.SetField(scoreField.AddComponent<UIElementComboField>(), "settings", combos);
             scoreField.SetActive(true);
 
             this.MovementHint = new GameObject("MovementHint");
@@ -86,11 +103,10 @@ namespace Example
             Host.SetField(this.Skip, "button", skipButton.AddComponent<UIElement>());
             skip.SetActive(true);
 
-            var controls = this.Player.Locator;
-            this.Attack = HudButton(hud, () => controls.Get<AttackControl>().SetInput(AttackInput.Attack_Normal));
-            this.HeavyAttack = HudButton(hud, () => controls.Get<AttackControl>().SetInput(AttackInput.Attack_Heavy));
-            this.SpecialAttack = HudButton(hud, () => controls.Get<AttackControl>().SetInput(AttackInput.Attack_Special));
-            this.Defend = HudButton(hud, () => controls.Get<DefenceControl>().SetInput(DefenceInput.Defend));
+            this.Attack = HudButton(hud, "Attack");
+            this.HeavyAttack = HudButton(hud, "HeavyAttack");
+            this.SpecialAttack = HudButton(hud, "SpecialAttack");
+            this.Defend = HudButton(hud, "Defend");
             injector.Inject(hud);
         }
 
@@ -159,12 +175,12 @@ namespace Example
             return gameObject.AddComponent<LocalizedText>();
         }
 
-        private static Button HudButton(GameObject hud, System.Action onClick)
+        private static Button HudButton(GameObject hud, string input)
         {
-            var gameObject = new GameObject("Button");
-            gameObject.transform.parent = hud.transform;
+            var gameObject = Inactive(input, hud);
             var button = gameObject.AddComponent<Button>();
-            button.onClick.AddListener(() => onClick());
+            Configure(gameObject.AddComponent<PlayerControlButton>(), "{'input':'" + input + "'}");
+            gameObject.SetActive(true);
             return button;
         }
     }

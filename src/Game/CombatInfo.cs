@@ -55,6 +55,12 @@ namespace Game
             return properties == null ? Vector3.zero : properties.Direction;
         }
 
+        public bool IsHarming()
+        {
+            var damage = Get<DamageInfo>();
+            return damage != null && damage.DamagePoints > 0;
+        }
+
         public bool IsStunning()
         {
             var properties = Get<HitPropertiesInfo>();

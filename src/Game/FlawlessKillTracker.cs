@@ -27,7 +27,7 @@ namespace Game
         private void OnDamageReceived(CombatInfo info)
         {
             var victim = info.Victim();
-            if (this.playerFilter.Contains(victim))
+            if (this.playerFilter.Contains(victim) && info.IsHarming())
             {
                 foreach (var enemy in this.unhurtSinceFirstHit.Keys.ToList())
                 {

@@ -31,11 +31,11 @@ namespace Game
             {
                 return;
             }
-            // A streak starts with a kill: from then on, the hits the player takes break it.
+            // A streak starts with a kill: from then on, the hits that harm the player break it.
             if (culprit != this.watchedPlayer)
             {
                 this.watchedPlayer = culprit;
-                culprit.Services.Get<CombatHandlingService>().DamageReceivedEvent += info => this.Value = 0;
+                culprit.Services.Get<CombatHandlingService>().DamageReceivedEvent += info => this.Value = info.IsHarming() ? 0 : this.Value;
             }
             this.Value++;
             this.OnValueIncreased(this, 1);

@@ -1,21 +1,28 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Fenralor.Utils.Services;
+using UnityEngine;
 
 namespace Game
 {
     /// <summary>
-    /// Adds every increase of its trackers to the score and raises (score, delta, trackers that increased).
+    /// Adds every increase of its trackers to the score; at the end of the frame it raises, once for that
+    /// frame's increases, (score, their sum, the trackers that increased).
     /// </summary>
     public class ScoreAggregationService : IService
     {
         public event Action<int, int, IEnumerable<IScoreTracker>> ScoreIncreasedEvent = delegate { };
 
         private ScoreTrackingService scoreTracking;
+        private CoroutineService coroutines;
+        private readonly List<IScoreTracker> increased = new List<IScoreTracker>();
+        private int delta;
 
-        public ScoreAggregationService(ScoreTrackingService scoreTracking, params IScoreTracker[] trackers)
+        public ScoreAggregationService(ScoreTrackingService scoreTracking, CoroutineService coroutines, params IScoreTracker[] trackers)
         {
             this.scoreTracking = scoreTracking;
+            this.coroutines = coroutines;
             foreach (var tracker in trackers)
             {
                 tracker.OnValueIncreased += this.OnValueIncreased;
@@ -24,9 +31,26 @@ namespace Game
 
         private void OnValueIncreased(IScoreTracker tracker, int increase)
         {
-            var score = this.scoreTracking.Score;
-            score.Value += increase;
-            this.ScoreIncreasedEvent(score.Value, increase, new[] { tracker });
+            this.scoreTracking.Score.Value += increase;
+            if (this.increased.Count == 0)
+            {
+                this.coroutines.StartCoroutine(this.RaiseAtEndOfFrame());
+            }
+            this.delta += increase;
+            if (!this.increased.Contains(tracker))
+            {
+                this.increased.Add(tracker);
+            }
+        }
+
+        private IEnumerator RaiseAtEndOfFrame()
+        {
+            yield return new WaitForEndOfFrame();
+            var trackers = this.increased.ToArray();
+            var delta = this.delta;
+            this.increased.Clear();
+            this.delta = 0;
+            this.ScoreIncreasedEvent(this.scoreTracking.Score.Value, delta, trackers);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Game
             var entityDatabase = serviceLocator.Get<EntityDatabase>();
             var playerFilter = entityDatabase.PlayerFilter();
 
-            return new ScoreAggregationService(serviceLocator.Get<ScoreTrackingService>(),
+            return new ScoreAggregationService(serviceLocator.Get<ScoreTrackingService>(), serviceLocator.Get<CoroutineService>(),
                 new NormalComboTracker(globalEvents, playerFilter),
                 new MultiHitTracker(playerFilter, entityDatabase),
                 new FlawlessKillTracker(playerFilter, entityDatabase));

@@ -39,6 +39,11 @@ namespace Game
         {
             this.ScoreField.DisplayScore(score);
             this.ScoreField.DisplayDelta(delta);
+            var comboField = this.scoreDisplay.Get<UIElementComboField>();
+            if (comboField != null)
+            {
+                comboField.DisplayComboInfo(trackers);
+            }
         }
     }
 }

@@ -83,10 +83,13 @@ namespace UnityEngine
             Time.Advance(dt);
             Pass("Start");
             Pass("FixedUpdate");
+            foreach (var click in Input.now) (click as UI.Button)?.onClick.Invoke();
             Pass("Update");
             foreach (var co in routines.ToArray())
                 if (!co.done && !Waiting(co)) Advance(co);
             Pass("LateUpdate");
+            foreach (var co in routines.ToArray())
+                if (!co.done && co.wait is WaitForEndOfFrame) Advance(co);
             Flush();
             Input.Frame(false);
         }
@@ -116,7 +119,7 @@ namespace UnityEngine
             return co;
         }
 
-        static bool Waiting(Coroutine co) => co.frame >= Time.frameCount || (co.wait is Coroutine c ? !c.done : co.wait is float t && Time.time < t);
+        static bool Waiting(Coroutine co) => co.frame >= Time.frameCount || co.wait is WaitForEndOfFrame || (co.wait is Coroutine c ? !c.done : co.wait is float t && Time.time < t);
 
         // Runs the routine to its next yield; a yielded IEnumerator runs nested at once.
         static void Advance(Coroutine co)

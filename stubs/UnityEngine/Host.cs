@@ -8,14 +8,16 @@ namespace UnityEngine
 {
     public static class Host
     {
-        // One frame: Start, FixedUpdate, Update (Animation too), coroutines, LateUpdate, end-of-frame destruction.
+        // One frame: Start, FixedUpdate, clicks, Update (Animation too), coroutines, LateUpdate, end of frame (routines, destruction).
         public static void Step(float deltaTime = 1f / 60f) => Engine.Step(deltaTime);
 
-        // Axes hold until changed; a key, a mouse button release or a tap holds during the next step only.
+        // Axes hold until changed; a key, a mouse button release, a tap or a click holds during the next step only.
         public static void SetAxis(string axis, float value) => Input.axes[axis] = value;
         public static void PressKey(KeyCode key) => Input.next.Add(key);
         public static void ReleaseMouseButton(int button) => Input.next.Add(button);
         public static void Tap(int touchCount = 1) => Input.nextTouches = touchCount;
+        // A click on a UI Button, delivered in the next step as the EventSystem does: first in the Update pass.
+        public static void Click(UI.Button button) => Input.next.Add(button);
 
         public static RuntimePlatform Platform { get; set; } = RuntimePlatform.WindowsPlayer;
         public static string ResourcesFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");

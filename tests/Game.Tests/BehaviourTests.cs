@@ -7,6 +7,7 @@ using Fenralor.Utils.Injection;
 using Fenralor.Utils.Nodes;
 using Fenralor.Utils.Services;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -23,24 +24,31 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ControlsSetTheAnimatorInputsForAFrameAndDriveTheAttackModeRule()
+        public void ControlButtonsSetTheAnimatorInputsForTheirFrameAndDriveTheAttackModeRule()
         {
-            var player = Spawn("Tags/Player", 0, 0);
+            var player = Spawn("Tags/Player", 0, 0, Health(1));
             var machine = Behave(player, -1, null, Configure(new PlayerAttackModeRule(), "{'AttackInputType':'Attack_Heavy'}"));
             var animator = player.GetComponent<Animator>();
             var attack = player.Locator.Get<AttackControl>();
+            Button normal = ControlButton("Attack"), heavy = ControlButton("HeavyAttack");
             Step();
-            attack.SetInput(AttackInput.Attack_Normal);
-            player.Locator.Get<DefenceControl>().SetInput(DefenceInput.Defend);
+            Host.Click(normal);
+            Host.Click(ControlButton("Defend"));
+            Step();
             Assert.True(animator.GetBool("input_attack_normal") && animator.GetBool("input_defend"));
             Step();
             Assert.False(animator.GetBool("input_attack_normal") || animator.GetBool("input_defend") || Current(machine) > 0);
-            attack.SetInput(AttackInput.Attack_Heavy);
+            Host.Click(heavy);
             Step();
             Assert.Equal(1, Current(machine));
             attack.SetInput(AttackInput.Attack_Special);
             attack.SetInput(AttackInput.Attack_Normal);
             Assert.True(attack.Input == AttackInput.Attack_Special && !animator.GetBool("input_attack_normal"));
+            player.Locator.Get<HealthService>().Kill();
+            Step();
+            Host.Click(normal);
+            Step();
+            Assert.False(animator.GetBool("input_attack_normal"));
         }
 
         [Fact]
@@ -133,13 +141,14 @@ namespace Game.Tests
             var checker = new GameObject("Checker").AddComponent<MovementChecker>();
             Host.SetField(checker, "MovementArea", hint);
             new InterfaceInjector(GlobalServiceLocator.Instance).Inject(checker.gameObject);
-            // Twice round: the stick moves, then each event in turn (a heavy attack comes while its rule does not listen).
+            Button defend = ControlButton("Defend"), heavy = ControlButton("HeavyAttack");
+            // Twice round: the stick moves, then each button in turn (a heavy attack comes while its rule does not listen).
             for (var i = 0; i < 6; i++)
             {
                 Step(35);
                 Assert.Equal((i % 3, i == 0), (Current(machine), hint.activeSelf));
                 Host.SetAxis("Vertical", -1);
-                Global<GlobalEvents>().Invoke(i % 3 == 1 ? (IEvent)new PlayerDefendEvent() : new PlayerHeavyAttackEvent());
+                Host.Click(i % 3 == 1 ? defend : heavy);
                 Step(20);
                 Host.SetAxis("Vertical", 0);
                 Assert.Equal(i % 3, Current(machine));

@@ -121,7 +121,7 @@ namespace Game.Tests
             }
             else
             {
-                element.GetComponentInChildren<Button>().onClick.Invoke();
+                Host.Click(element.GetComponentInChildren<Button>());
             }
             Step();
             Assert.True(skip.Skip);
@@ -141,7 +141,8 @@ namespace Game.Tests
             Step();
             Assert.Equal(new[] { "Privacy", "Terms", "" }, infos.ConvertAll(i => i.element.GetComponentInChildren<LocalizedText>(true).text));
             Assert.Equal(new[] { true, false, false }, infos.ConvertAll(i => i.element.gameObject.activeSelf));
-            infos[0].element.GetComponentInChildren<Button>().onClick.Invoke();
+            Host.Click(infos[0].element.GetComponentInChildren<Button>());
+            Step();
             Assert.Equal(new[] { "https://a.org/p" }, Host.OpenedUrls);
 
             var loads = 0;
@@ -149,7 +150,8 @@ namespace Game.Tests
             var timeManager = Global<TimeManagerService>();
             var restart = Add<Button>(scene, "Restart");
             restart.gameObject.AddComponent<RestartButton>();
-            restart.onClick.Invoke();
+            Host.Click(restart);
+            Step();
             Assert.Equal(1, loads);
             Assert.False(scene);
             Assert.NotSame(timeManager, Global<TimeManagerService>());

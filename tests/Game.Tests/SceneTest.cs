@@ -6,6 +6,7 @@ using Fenralor.Utils.Entities;
 using Fenralor.Utils.Nodes;
 using Fenralor.Utils.Services;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -112,6 +113,16 @@ namespace Game.Tests
         protected static string Trace(StateActivator machine, int frames)
         {
             return string.Concat(Enumerable.Range(0, frames).Select(i => { Step(); return Current(machine); }));
+        }
+
+        /// <summary>
+        /// A HUD button that gives the player's control the input.
+        /// </summary>
+        protected static Button ControlButton(string input)
+        {
+            var button = new GameObject(input).AddComponent<Button>();
+            Configure(button.gameObject.AddComponent<PlayerControlButton>(), "{'input':'" + input + "'}");
+            return button;
         }
 
         protected static void Step(int frames = 1, float deltaTime = 1f / 60f)

@@ -12,19 +12,20 @@ namespace Game.Tests
 {
     public class ScoreTests : SceneTest
     {
-        // Pressed during a frame, as the player's controller does.
-        public class SpecialButton : MonoBehaviour
-        {
-            public AttackControl Pressed;
-            private void Update() { this.Pressed?.SetInput(AttackInput.Attack_Special); this.Pressed = null; }
-        }
-
-        private static LocalServices Player() => Spawn("Player", new ILocalService[] { Tagged("Tags/Player"), Health(10) }, typeof(SpecialButton));
+        private static LocalServices Player() => Spawn("Player", new ILocalService[] { Tagged("Tags/Player"), Health(10) }, typeof(StateActivator));
 
         private static LocalServices Enemy(int health = 1) => Spawn("Enemy", new ILocalService[] { Tagged("Tags/Antagonist"), Health(health) });
 
         private static void Hit(LocalServices victim, LocalServices culprit) =>
             victim.Locator.Get<CombatHandlingService>().ReceiveHit(new CombatInfo(new DamageInfo(1), new ParticipantsInfo(null, culprit.Locator.Get<Entity>())));
+
+        private static void Guard(LocalServices player, bool on)
+        {
+            player.Locator.Get<DefendModifierService>();
+            var states = player.Locator.Get<CharacterStateService>();
+            if (on) states.EnterState(CharacterStateInfo.CharacterState.Defending);
+            else states.ExitState(CharacterStateInfo.CharacterState.Defending);
+        }
 
         private static GameObject Child(string name, GameObject parent, params Type[] components)
         {
@@ -53,37 +54,36 @@ namespace Game.Tests
         private static string Text(Component element, int index = 0) => element.GetComponentsInChildren<LocalizedText>(true)[index].text;
 
         [Fact]
-        public void TrackersChargeTheSpecialAttackAndAnInputStartsIt()
+        public void TrackersChargeTheSpecialAttackAndAClickStartsItEachRound()
         {
             var player = Player();
             var special = player.Locator.Get<PlayerSpecialAttackService>();
             Host.SetField(special, "canUseSpecialAttack", true);
             var full = 0;
             special.ChargeFullEvent += () => full++;
-            Rule started = new PlayerSpecialAttackStartedRule(), completed = new PlayerSpecialAttackCompletedRule(), anySpecial = new PlayerSpecialAttackRule();
-            foreach (var rule in new[] { started, completed, anySpecial })
-            {
-                ((ILocatorInteractor)rule).RegisterLocator(player.Locator);
-                rule.OnActivate();
-            }
+            var machine = Behave(player, 1, null, new PlayerSpecialAttackStartedRule(), new PlayerSpecialAttackCompletedRule(), new PlayerSpecialAttackRule());
+            var button = ControlButton("SpecialAttack");
 
             Hit(Enemy(), player);
             Assert.Equal(0.006f, special.Charge, 5);
-            void Press() { player.GetComponent<SpecialButton>().Pressed = player.Locator.Get<AttackControl>(); Step(); }
-            Press();
-            Assert.False(started.Valid || special.IsRunning);
-
-            special.FillSpecialBar();
-            Press();
-            Assert.True(started.Valid && anySpecial.Valid && special.IsRunning);
-            special.ConsumeCharge();
+            Host.Click(button);
+            Assert.Equal("00", Trace(machine, 2));
+            Assert.False(special.IsRunning);
+            // Round: started (0 to 1), completed (1 to 2), then any special attack (2 back to 1).
+            for (var round = 0; round < 2; round++)
+            {
+                special.FillSpecialBar();
+                Host.Click(button);
+                Assert.Equal((round == 0 ? "0" : "2") + "111", Trace(machine, 4));
+                Assert.True(special.IsRunning);
+                special.ConsumeCharge();
+                Hit(Enemy(), player);
+                Assert.Equal(0f, special.Charge);
+                special.FinishSpecialAttack();
+                Assert.Equal("22", Trace(machine, 2));
+            }
             Hit(Enemy(), player);
-            Assert.Equal(0f, special.Charge);
-
-            special.FinishSpecialAttack();
-            Assert.True(completed.Valid && !special.IsRunning);
-            Hit(Enemy(), player);
-            Assert.Equal(1, full);
+            Assert.Equal(2, full);
             Assert.True(special.Charge > 0f);
         }
 
@@ -113,29 +113,35 @@ namespace Game.Tests
             Host.SetField(hud.AddComponent<ScoreDisplay>(), "scoreDisplay", hud.AddComponent<UIElement>());
             var combo = hud.AddComponent<UIElementComboField>();
             var settings = new List<ComboFieldInfo>();
-            ComboDisplayField normal = ComboField(typeof(NormalComboTracker), hud, settings), multi = ComboField(typeof(MultiHitTracker), hud, settings);
+            ComboDisplayField normal = ComboField(typeof(NormalComboTracker), hud, settings), multi = ComboField(typeof(MultiHitTracker), hud, settings),
+                flawless = ComboField(typeof(FlawlessKillTracker), hud, settings);
             Host.SetField(combo, "settings", settings);
             hud.SetActive(true);
-            Global<ScoreAggregationService>().ScoreIncreasedEvent += (sum, added, trackers) => combo.DisplayComboInfo(trackers);
             var player = Player();
             Step(1, 0.1f);
             Assert.Equal("125", Text(score));
 
+            // A kill that raises the streak and the flawless kill is one raise of both.
             Hit(Enemy(), player);
             Assert.Equal(2502, total.Value);
-            Assert.True(delta.gameObject.activeSelf && normal.gameObject.activeSelf && !multi.gameObject.activeSelf);
-            Assert.Equal(new[] { "+1", "NormalComboTracker", "1" }, new[] { Text(delta), Text(normal), Text(normal, 1) });
+            Assert.False(delta.gameObject.activeSelf);
+            Step(1, 0.1f);
+            Assert.True(delta.gameObject.activeSelf && normal.gameObject.activeSelf && flawless.gameObject.activeSelf && !multi.gameObject.activeSelf);
+            Assert.Equal(new[] { "+2", "NormalComboTracker", "1", "1" }, new[] { Text(delta), Text(normal), Text(normal, 1), Text(flawless, 1) });
             Step(21, 0.1f);
             Assert.Equal("2,502", Text(score));
-            Assert.False(delta.gameObject.activeSelf || normal.gameObject.activeSelf);
+            Assert.False(delta.gameObject.activeSelf || normal.gameObject.activeSelf || flawless.gameObject.activeSelf);
         }
 
         [Fact]
-        public void StreakCountsKillsInARowAndBreaksWhenThePlayerIsHurt()
+        public void StreakCountsKillsInARowAndBreaksWhenAHitHarmsThePlayerNotWhenItIsBlocked()
         {
             var player = Player();
             var combo = new NormalComboTracker(Global<GlobalEvents>(), Database.PlayerFilter());
             for (var i = 0; i < 2; i++) Hit(Enemy(), player);
+            Guard(player, true);
+            Hit(player, Enemy());
+            Guard(player, false);
             Assert.Equal(2, combo.Value);
             Hit(player, Enemy());
             Assert.Equal(0, combo.Value);
@@ -159,17 +165,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FlawlessKillNeedsThePlayerUnhurtSinceTheEnemysFirstHit()
+        public void FlawlessKillNeedsThePlayerUnharmedSinceTheEnemysFirstHit()
         {
             var player = Player();
             var tracker = new FlawlessKillTracker(Database.PlayerFilter(), Database);
-            LocalServices hurtDuring = Enemy(2), hitAfter = Enemy(2);
+            LocalServices hurtDuring = Enemy(2), hitAfter = Enemy(2), blockedDuring = Enemy(2);
+            Hit(blockedDuring, player);
+            Guard(player, true);
+            Hit(player, blockedDuring);
+            Guard(player, false);
+            Hit(blockedDuring, player);
             Hit(hurtDuring, player);
             Hit(player, hurtDuring);
             Hit(hitAfter, player);
             Hit(hurtDuring, player);
             Hit(hitAfter, player);
-            Assert.Equal(1, tracker.Value);
+            Assert.Equal(2, tracker.Value);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI.Button: a host clicks it with onClick.Invoke().
+// Stand-in for Unity's UI.Button: a host clicks it with Host.Click.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
