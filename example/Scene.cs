@@ -96,8 +96,7 @@ namespace Example
             checker.SetActive(true);
 
             var skipButton = Inactive("SkipButton", hud);
-            skipButton.AddComponent<Button>();
-            skipButton.AddComponent<FenralorButton>();
+            Host.SetField(skipButton.AddComponent<FenralorButton>(), "button", skipButton.AddComponent<Button>());
             var skip = Inactive("Skip", hud);
             this.Skip = skip.AddComponent<SkipButton>();
             Host.SetField(this.Skip, "button", skipButton.AddComponent<UIElement>());
@@ -171,8 +170,9 @@ namespace Example
             var gameObject = new GameObject(name);
             gameObject.transform.parent = hud.transform;
             element = gameObject.AddComponent<UIElement>();
-            gameObject.AddComponent<UIElementTextSetting>();
-            return gameObject.AddComponent<LocalizedText>();
+            var text = gameObject.AddComponent<LocalizedText>();
+            Host.SetField(gameObject.AddComponent<UIElementTextSetting>(), "text", text);
+            return text;
         }
 
         private static Button HudButton(GameObject hud, string input)

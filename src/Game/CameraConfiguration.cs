@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// Where an OnRailsCamera looks from (an asset), and how long a blend to it takes.
-    /// </summary>
     public class CameraConfiguration : ScriptableObject
     {
         [SerializeField] private Vector3 position;

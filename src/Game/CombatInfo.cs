@@ -5,9 +5,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// A hit between two entities: a container of info components (DamageInfo, ParticipantsInfo, HitPropertiesInfo, ...).
-    /// </summary>
     public class CombatInfo
     {
         private readonly List<object> components = new List<object>();
@@ -20,17 +17,11 @@ namespace Game
             }
         }
 
-        /// <summary>
-        /// The first component of type T, or null.
-        /// </summary>
         public T Get<T>() where T : class
         {
             return components.OfType<T>().FirstOrDefault();
         }
 
-        /// <summary>
-        /// Adds a component; one of the same type already held is replaced.
-        /// </summary>
         public void AddInfoComponent(object infoComponent)
         {
             components.RemoveAll(c => c.GetType() == infoComponent.GetType());

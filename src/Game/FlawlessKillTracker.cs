@@ -6,9 +6,6 @@ using Fenralor.Utils.Entities;
 
 namespace Game
 {
-    /// <summary>
-    /// A kill made without the player taking damage since that enemy was first hit.
-    /// </summary>
     public class FlawlessKillTracker : IScoreTracker
     {
         private EntityFilter playerFilter;

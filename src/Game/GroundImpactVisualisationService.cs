@@ -4,9 +4,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// Spawns its prefab through SpawnService where the entity's graphic is when its animation raises the ground impact event.
-    /// </summary>
     public class GroundImpactVisualisationService : LocalService
     {
         private const string GroundImpactEvent = "GroundImpact";

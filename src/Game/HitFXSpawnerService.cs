@@ -4,9 +4,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// Spawns its prefab through SpawnService where the entity receives a hit.
-    /// </summary>
     public class HitFXSpawnerService : LocalService
     {
         [SerializeField] private GameObject hitFXPrefab;

@@ -6,9 +6,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// One player hit that strikes several enemies at once: its value is the number struck.
-    /// </summary>
     public class MultiHitTracker : IScoreTracker
     {
         private EntityFilter playerFilter;

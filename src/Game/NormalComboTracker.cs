@@ -6,9 +6,6 @@ using Fenralor.Utils.Entities;
 
 namespace Game
 {
-    /// <summary>
-    /// The player's kills in a row; the streak is broken when the player takes damage.
-    /// </summary>
     public class NormalComboTracker : IScoreTracker
     {
         private EntityFilter playerFilter;

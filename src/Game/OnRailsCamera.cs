@@ -6,9 +6,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// Places the camera entity's root as its configuration says: at once, or blending over the configuration's blend time.
-    /// </summary>
     public class OnRailsCamera : LocalService, ILocatorInteractor, IUpdatable
     {
         private IServiceLocator locator;

@@ -6,10 +6,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// Adds every increase of its trackers to the score; at the end of the frame it raises, once for that
-    /// frame's increases, (score, their sum, the trackers that increased).
-    /// </summary>
     public class ScoreAggregationService : IService
     {
         public event Action<int, int, IEnumerable<IScoreTracker>> ScoreIncreasedEvent = delegate { };

@@ -4,9 +4,6 @@ using UnityEngine;
 
 namespace Game
 {
-    /// <summary>
-    /// Spawns its prefab through SpawnService where the entity is when one of the animation event receivers raises its event name.
-    /// </summary>
     public class SpawnPrefabOnAnimEventService : LocalService
     {
         [SerializeField] private string eventName;

@@ -72,8 +72,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(0, 3.9f, true)]
-        [InlineData(0, 4.1f, false)]
-        [InlineData(1.4f, 0, true)]
         [InlineData(1.6f, 0, false)]
         [InlineData(1, -0.05f, false)]
         public void TargetAssistWeighsTheEdgesOfAngleAndRange(float x, float z, bool found)

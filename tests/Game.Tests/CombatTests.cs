@@ -126,8 +126,8 @@ namespace Game.Tests
         {
             var player = Fighter("player", 5, "Tags/Player");
             var enemy = Fighter("enemy", 5, "Tags/Antagonist");
+            Request(typeof(RespawnMonitoringService));
             var respawn = Global<RespawnMonitoringService>();
-            ((IRunnableService)respawn).Start();
             Hit(enemy, 9, player);
             Assert.False(respawn.ShouldRespawn);
             Hit(player, 9, enemy);

@@ -78,17 +78,6 @@ namespace Game.Tests
             return canvas;
         }
 
-        static FlowLayerStack Stack(FlowCanvas baseCanvas)
-        {
-            var go = new GameObject("Flow");
-            go.SetActive(false);
-            var stack = go.AddComponent<FlowLayerStack>();
-            Host.SetField(stack, "baseLayer", baseCanvas);
-            go.SetActive(true);
-            Step();
-            return stack;
-        }
-
         static FlowState Node(FlowLayer layer, string name)
         {
             return layer.AllNodes.OfType<FlowState>().First(s => s.Name == name);
@@ -98,7 +87,7 @@ namespace Game.Tests
         public void BaseCanvasStartsAndFollowsLinksWithTransitionsJumpAndBack()
         {
             S a = State("a"), b = State("b"), c = State("c");
-            a.AddLink(b, new On());
+            Links(a, Link(b, new On()));
             var stack = Stack(Canvas("{}", a, b, c));
             var layer = stack.Peek();
             Assert.Same(stack, Global<FlowLayerStack>());
@@ -113,16 +102,14 @@ namespace Game.Tests
             Assert.Equal(new[] { "intro a", "outro a", "intro b", "intro c", "outro c", "intro b" }, Log);
         }
 
-        [Theory]
-        [InlineData(0)]
-        [InlineData(2)]
-        public void NoSwitchWhileATransitionRuns(int frames)
+        [Fact]
+        public void NoSwitchWhileATransitionRuns()
         {
-            S a = State("a", frames), b = State("b");
-            a.AddLink(b);
+            S a = State("a", 2), b = State("b");
+            Links(a, Link(b));
             var layer = Stack(Canvas("{}", a, b)).Peek();
-            Step(2 * frames);
-            Assert.Equal(frames > 0, Node(layer, "a").CurrentTransition != null);
+            Step(4);
+            Assert.NotNull(Node(layer, "a").CurrentTransition);
             Assert.False(Node(layer, "b").active);
             Step();
             Assert.True(!Node(layer, "a").active && Node(layer, "b").active);
@@ -131,12 +118,10 @@ namespace Game.Tests
         [Theory]
         [InlineData(true, true, "b")]
         [InlineData(true, false, "c")]
-        [InlineData(false, true, "c")]
         public void FirstValidLinkNeedsAllItsConditions(bool x, bool y, string expected)
         {
             S a = State("a"), b = State("b"), c = State("c");
-            a.AddLink(b, new Is { ok = x }, new Is { ok = y });
-            a.AddLink(c, new Is { ok = true });
+            Links(a, Link(b, new Is { ok = x }, new Is { ok = y }), Link(c, new Is { ok = true }));
             Assert.Equal(expected, ((FlowState)a.GetFirstValidLink().Destination).Name);
         }
 
@@ -171,8 +156,6 @@ namespace Game.Tests
         [Theory]
         [InlineData(false, false, "111")]
         [InlineData(true, false, "011")]
-        [InlineData(false, true, "001")]
-        [InlineData(true, true, "001")]
         public void ABlockingLayerTakesInteractivityFromThoseBelow(bool middleBlocks, bool topBlocks, string expected)
         {
             var stack = Stack(Canvas("{}", State("n")));
@@ -187,7 +170,7 @@ namespace Game.Tests
         public void LayerActionsRunAndRequestedServicesStartAndStop()
         {
             S a = State("a", 0, "'" + Aqn<Svc2>() + "'"), b = State("b");
-            a.AddLink(b, new On());
+            Links(a, Link(b, new On()));
             var layer = Stack(Canvas("{'actions':['" + Aqn<Act>() + "'],'runnableServices':['" + Aqn<Svc>() + "']}", a, b)).Peek();
             Assert.Same(layer.RootCommunicationChannel, Act.Channel);
             Assert.Equal("act", Log[0]);

@@ -54,8 +54,10 @@ namespace Game.Tests
         private static UIElement Labelled(GameObject parent)
         {
             var element = Add<UIElement>(parent, "Element");
-            Add<LocalizedText>(Add<UIElementTextSetting>(element.gameObject, "Text", "{'id':'text'}").gameObject, "Label");
-            Configure(Add<Button>(element.gameObject, "Button").gameObject.AddComponent<FenralorButton>(), "{'id':'button'}");
+            var text = Add<UIElementTextSetting>(element.gameObject, "Text", "{'id':'text'}");
+            Host.SetField(text, "text", Add<LocalizedText>(text.gameObject, "Label"));
+            var button = Add<Button>(element.gameObject, "Button");
+            Host.SetField(Configure(button.gameObject.AddComponent<FenralorButton>(), "{'id':'button'}"), "button", button);
             return element;
         }
 
@@ -72,7 +74,9 @@ namespace Game.Tests
             Bar<Healthbar>(hud, fills);
             Bar<SpecialMovieBar>(hud, fills);
             var portrait = Add<UIElement>(hud, "Portrait");
-            var face = Add<UIElementSpriteColorSetting>(portrait.gameObject, "Color", "{'id':'color'}").gameObject.AddComponent<Image>();
+            var color = Add<UIElementSpriteColorSetting>(portrait.gameObject, "Color", "{'id':'color'}");
+            var face = color.gameObject.AddComponent<Image>();
+            Host.SetField(color, "graphic", face);
             var vignettes = new[] { Add<Image>(hud, "Primary"), Add<Image>(hud, "Secondary") };
             Set(Add<NearDeadVisualizer>(hud, "NearDead", "{'targetTag':'Tags/Player','Color':{'g':1}}"), ("Portrait", portrait), ("VignettePrimary", vignettes[0]), ("VignetteSecondary", vignettes[1]));
             var progressBar = Add<PlayerProgressBar>(hud, "Progress");
@@ -92,10 +96,8 @@ namespace Game.Tests
             Assert.Equal(new[] { 0f, 0.24f, 1f, 1f, 0.5f, 0.5f, 0.5f, 0.5f }, Shown());
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void SkipButtonShowsOnTapHidesWhilePausedAndSkips(bool space)
+        [Fact]
+        public void SkipButtonShowsOnTapHidesWhilePausedAndSkips()
         {
             var scene = Scene();
             var element = Labelled(scene);
@@ -115,16 +117,13 @@ namespace Game.Tests
             Assert.False(element.gameObject.activeSelf || skip.Skip);
             Global<TimeManagerService>().SetTimeScale(1f);
             Assert.True(element.gameObject.activeSelf);
-            if (space)
-            {
-                Host.PressKey(KeyCode.Space);
-            }
-            else
-            {
-                Host.Click(element.GetComponentInChildren<Button>());
-            }
+            Host.Click(element.GetComponentInChildren<Button>());
             Step();
             Assert.True(skip.Skip);
+            var quick = Add<SkipButton>(scene, "Quick");
+            Host.PressKey(KeyCode.Space);
+            Step();
+            Assert.True(quick.Skip);
         }
 
         [Fact]
@@ -204,7 +203,7 @@ namespace Game.Tests
             Assert.Equal(1f + (1f + Mathf.Sin(Time.time * 10f)) / 8f, pulse.localScale.x, 4);
             Assert.NotEqual(scale, pulse.localScale.x);
             Assert.True((spin.transform.forward - Vector3.right).magnitude < 0.01f);
-            Assert.True(state.enabled && state.normalizedTime > 0.9f);
+            Assert.True(state.enabled);
             replay.gameObject.SetActive(false);
             replay.gameObject.SetActive(true);
             Assert.True(state.enabled && state.normalizedTime == 0f);

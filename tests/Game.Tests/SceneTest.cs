@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Fenralor.Utils.AI;
 using Fenralor.Utils.Entities;
+using Fenralor.Utils.Flow;
 using Fenralor.Utils.Nodes;
 using Fenralor.Utils.Services;
 using UnityEngine;
@@ -91,15 +92,50 @@ namespace Game.Tests
             var states = Enumerable.Range(0, rules.Length + (back < 0 ? 1 : 0)).Select(i => i == 0 && start != null ? start : new State()).ToList<Node>();
             for (var i = 0; i < rules.Length; i++)
             {
-                var link = new Link();
-                Host.SetField(link, "destination", states[i + 1 < states.Count ? i + 1 : back]);
-                Host.SetField(link, "conditions", new List<LinkCondition> { rules[i] });
-                Host.SetField(states[i], "links", new List<Link> { link });
+                Links(states[i], Link(states[i + 1 < states.Count ? i + 1 : back], rules[i]));
             }
             states.ForEach(canvas.AddNode);
             var machine = entity.GetComponent<StateActivator>();
             Host.SetField(machine, "canvas", canvas);
             return machine;
+        }
+
+        /// <summary>
+        /// Sets the node's links, as a canvas's data holds them.
+        /// </summary>
+        protected static void Links(Node node, params Link[] links)
+        {
+            Host.SetField(node, "links", links.ToList());
+        }
+
+        protected static Link Link(Node destination, params LinkCondition[] conditions)
+        {
+            var link = new Link();
+            Host.SetField(link, "destination", destination);
+            Host.SetField(link, "conditions", conditions.ToList());
+            return link;
+        }
+
+        protected static FlowLayerStack Stack(FlowCanvas baseCanvas)
+        {
+            var go = new GameObject("Flow");
+            go.SetActive(false);
+            var stack = go.AddComponent<FlowLayerStack>();
+            Host.SetField(stack, "baseLayer", baseCanvas);
+            go.SetActive(true);
+            Step();
+            return stack;
+        }
+
+        /// <summary>
+        /// Starts the services as the base layer's flow state that requests them does.
+        /// </summary>
+        protected static void Request(params Type[] services)
+        {
+            var canvas = ScriptableObject.CreateInstance<FlowCanvas>();
+            canvas.AddNode(Configure(new FlowState(), "{'runnableServices':['" + string.Join("','", services.Select(s => s.FullName)) + "']}"));
+            Stack(canvas);
+            Step();
         }
 
         protected static int Current(StateActivator machine)

@@ -35,8 +35,12 @@ namespace Game.Tests
             return child;
         }
 
-        private static UIElement TextElement(string name, GameObject hud) =>
-            Child(name, hud, typeof(LocalizedText), typeof(UIElementTextSetting), typeof(UIElement)).GetComponent<UIElement>();
+        private static UIElement TextElement(string name, GameObject hud)
+        {
+            var element = Child(name, hud, typeof(LocalizedText), typeof(UIElementTextSetting), typeof(UIElement));
+            Host.SetField(element.GetComponent<UIElementTextSetting>(), "text", element.GetComponent<LocalizedText>());
+            return element.GetComponent<UIElement>();
+        }
 
         private static ComboDisplayField ComboField(Type type, GameObject hud, List<ComboFieldInfo> settings)
         {

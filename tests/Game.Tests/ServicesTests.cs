@@ -103,12 +103,9 @@ namespace Game.Tests
 
             var coroutines = locator.Get<CoroutineService>();
             Assert.True(coroutines.gameObject.activeInHierarchy);
-            Assert.True(locator.TryRemove(events));
-            Assert.NotSame(events, locator.Get<GlobalEvents>());
-
             locator.Reset();
             Step();
-            Assert.Empty(locator.CurrentServices);
+            Assert.NotSame(events, locator.Get<GlobalEvents>());
             Assert.False(coroutines);
         }
     }

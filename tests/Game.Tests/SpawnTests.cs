@@ -65,7 +65,7 @@ namespace Game.Tests
         public void AnEnemysDeathDropsAPickupThatFliesToTheLowPlayerAndHeals()
         {
             var health = Player(2);
-            ((IRunnableService)Global<HealthPickupSpawnerService>()).Start();
+            Request(typeof(HealthPickupSpawnerService));
             Kill(0f);
             Step(80);
             Assert.Equal(4, health.HealthPoints);
@@ -81,7 +81,7 @@ namespace Game.Tests
         public void NoPickupAtTheHealthLimitWithinTheSpacingOrWithoutAWalkableSpot(int points, float height, bool earlierPickup)
         {
             var health = Player(points);
-            ((IRunnableService)Global<HealthPickupSpawnerService>()).Start();
+            Request(typeof(HealthPickupSpawnerService));
             if (earlierPickup)
             {
                 Kill(50f);

@@ -16,10 +16,6 @@ namespace Fenralor.Utils
 
         protected void Awake()
         {
-            if (this.button == null)
-            {
-                this.button = this.GetComponent<Button>();
-            }
             if (this.button != null)
             {
                 this.button.onClick.AddListener(this.Submit);

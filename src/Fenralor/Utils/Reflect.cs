@@ -15,10 +15,6 @@ namespace Fenralor.Utils
         /// </summary>
         public static Type FindType(string typeName)
         {
-            if (string.IsNullOrEmpty(typeName))
-            {
-                return null;
-            }
             var type = Type.GetType(typeName);
             if (type != null)
             {
@@ -40,12 +36,7 @@ namespace Fenralor.Utils
         /// </summary>
         public static object Instantiate(string typeName)
         {
-            var type = FindType(typeName);
-            if (type == null)
-            {
-                throw new ArgumentException("Could not find type: " + typeName);
-            }
-            return Activator.CreateInstance(type, true);
+            return Activator.CreateInstance(FindType(typeName), true);
         }
 
         internal static IEnumerable<Type> LoadableTypes(Assembly assembly)

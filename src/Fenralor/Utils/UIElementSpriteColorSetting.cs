@@ -10,21 +10,9 @@ namespace Fenralor.Utils
     {
         [SerializeField] private Graphic graphic;
 
-        public Graphic Graphic
-        {
-            get
-            {
-                if (this.graphic == null)
-                {
-                    this.graphic = this.GetComponent<Graphic>();
-                }
-                return this.graphic;
-            }
-        }
-
         public void SetColor(Color color)
         {
-            this.Graphic.color = color;
+            this.graphic.color = color;
         }
 
         public override void SetData(Color data)

@@ -9,21 +9,9 @@ namespace Fenralor.Utils
     {
         [UnityEngine.SerializeField] private LocalizedText text;
 
-        public LocalizedText Text
-        {
-            get
-            {
-                if (this.text == null)
-                {
-                    this.text = this.GetComponentInChildren<LocalizedText>(true);
-                }
-                return this.text;
-            }
-        }
-
         public override void SetData(StringItem data)
         {
-            this.Text.UpdateText(data);
+            this.text.UpdateText(data);
         }
     }
 }

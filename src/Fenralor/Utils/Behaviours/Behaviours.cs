@@ -1,4 +1,4 @@
-// The namespace of the behaviours; WaveService imports it.
+// A namespace WaveService imports; it holds no types.
 namespace Fenralor.Utils.Behaviours
 {
 }

@@ -1,7 +1,6 @@
 using System;
 
-namespace Fenralor.Utils.Nodes
-{
+namespace Fenralor.Utils.Nodes {
 	/// <summary>
 	/// Classifies a node or condition type, e.g. "FLOW".
 	/// </summary>

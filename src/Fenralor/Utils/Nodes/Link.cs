@@ -14,13 +14,6 @@ namespace Fenralor.Utils.Nodes {
 		[SerializeField]
 		private List<LinkCondition> conditions = new List<LinkCondition>();
 
-		public Link() { }
-
-		public Link(Node destination, params LinkCondition[] conditions) {
-			this.destination = destination;
-			this.conditions.AddRange(conditions);
-		}
-
 		public Node Destination { get { return destination; } }
 
 		public IEnumerable<LinkCondition> Conditions { get { return conditions; } }

@@ -17,15 +17,6 @@ namespace Fenralor.Utils.Nodes {
 		public IEnumerable<Link> Links { get { return links; } }
 
 		/// <summary>
-		/// Adds a link to the destination, guarded by the conditions.
-		/// </summary>
-		public Link AddLink(Node destination, params LinkCondition[] conditions) {
-			var link = new Link(destination, conditions);
-			links.Add(link);
-			return link;
-		}
-
-		/// <summary>
 		/// Activates the node and the conditions of its links.
 		/// </summary>
 		public void Activate() {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 namespace Fenralor.Utils.Services
@@ -159,14 +158,7 @@ namespace Fenralor.Utils.Services
                 return null;
             }
             var construct = typeof(IServiceFactory<>).MakeGenericType(type).GetMethod("Construct");
-            try
-            {
-                return (IService)construct.Invoke(factory, new object[] { locator });
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
+            return (IService)construct.Invoke(factory, new object[] { locator });
         }
 
         internal static IEnumerable<Type> ServedTypes(Type factoryType)
