@@ -43,9 +43,7 @@ namespace UnityEngine
             return true;
         }
 
-        public void Stop() => states.ForEach(s => (s.enabled, s.normalizedTime) = (false, 0f));
-
-        // Once/Default stop at the end; Loop and PingPong wrap; ClampForever holds 1. Length <= 0 ends at once.
+        // ClampForever holds 1; the others stop at the end. Length <= 0 ends at once.
         internal override void OnEngine(string message)
         {
             if (message == "OnEnable" && playAutomatically) Play();
@@ -56,7 +54,6 @@ namespace UnityEngine
                 s.normalizedTime = s.length > 0f ? s.normalizedTime + Time.deltaTime / s.length : 1f;
                 if (s.normalizedTime < 1f) continue;
                 if (s.wrapMode == WrapMode.ClampForever) s.normalizedTime = 1f;
-                else if (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong) s.normalizedTime = s.length > 0f ? s.normalizedTime % 1f : 0f;
                 else (s.enabled, s.normalizedTime) = (false, 0f);
             }
         }

@@ -7,11 +7,9 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [NonSerialized]
-        readonly Dictionary<string, float> values = new Dictionary<string, float>();
+        readonly Dictionary<string, bool> values = new Dictionary<string, bool>();
 
-        public void SetBool(string name, bool value) => values[name] = value ? 1f : 0f;
-        public bool GetBool(string name) => GetFloat(name) != 0f;
-        public void SetFloat(string name, float value) => values[name] = value;
-        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? v : 0f;
+        public void SetBool(string name, bool value) => values[name] = value;
+        public bool GetBool(string name) => values.TryGetValue(name, out var v) && v;
     }
 }

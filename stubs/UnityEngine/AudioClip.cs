@@ -1,8 +1,7 @@
-// Stand-in for Unity's AudioClip: a length; no audio data.
+// Stand-in for Unity's AudioClip: no audio data.
 namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length;
     }
 }

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
     {
-        public void PlayOneShot(AudioClip clip) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
     }
 }

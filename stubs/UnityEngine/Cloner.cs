@@ -77,15 +77,13 @@ namespace UnityEngine
             }
             if (v is Array a)
             {
-                var na = a.Rank == 1 ? Array.CreateInstance(t.GetElementType(), a.Length) : (Array)a.Clone();
+                var na = Array.CreateInstance(t.GetElementType(), a.Length);
                 map[v] = na;
-                for (int i = 0; i < a.Length && a.Rank == 1; i++) na.SetValue(Copy(a.GetValue(i)), i);
+                for (int i = 0; i < a.Length; i++) na.SetValue(Copy(a.GetValue(i)), i);
                 return na;
             }
             var n = map[v] = Serial.New(t);
-            if (v is IDictionary d)
-                foreach (DictionaryEntry e in d) ((IDictionary)n)[Copy(e.Key)] = Copy(e.Value);
-            else if (v is IList l)
+            if (v is IList l)
             {
                 ((IList)n).Clear();
                 foreach (var e in l) ((IList)n).Add(Copy(e));

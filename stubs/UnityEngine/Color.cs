@@ -1,6 +1,4 @@
 // Stand-in for Unity's Color.
-using System;
-
 namespace UnityEngine
 {
     public struct Color
@@ -12,12 +10,8 @@ namespace UnityEngine
 
         public static Color black => new Color(0f, 0f, 0f);
         public static Color white => new Color(1f, 1f, 1f);
-        public static Color red => new Color(1f, 0f, 0f);
-        public static Color clear => new Color(0f, 0f, 0f, 0f);
 
         public static Color Lerp(Color x, Color y, float t) => new Color(
             Mathf.Lerp(x.r, y.r, t), Mathf.Lerp(x.g, y.g, t), Mathf.Lerp(x.b, y.b, t), Mathf.Lerp(x.a, y.a, t));
-
-        public override string ToString() => FormattableString.Invariant($"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})");
     }
 }

@@ -116,7 +116,7 @@ namespace UnityEngine
             return co;
         }
 
-        static bool Waiting(Coroutine co) => co.frame >= Time.frameCount || (co.wait is Coroutine c ? !c.done : co.wait is float t && Time.time < t);
+        static bool Waiting(Coroutine co) => co.frame >= Time.frameCount || (co.wait is Coroutine c && !c.done);
 
         // Runs the routine to its next yield; a yielded IEnumerator runs nested at once.
         static void Advance(Coroutine co)
@@ -140,7 +140,7 @@ namespace UnityEngine
                 else if (more && top.Current is IEnumerator inner) co.stack.Push(inner);
                 else if (more)
                 {
-                    co.wait = top.Current is WaitForSeconds w ? Time.time + w.seconds : top.Current;
+                    co.wait = top.Current;
                     return;
                 }
             }

@@ -9,8 +9,6 @@ namespace UnityEngine
         internal readonly List<Component> comps = new List<Component>();
         internal bool selfActive = true, asset, keep;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             objectName = name;

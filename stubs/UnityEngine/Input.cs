@@ -13,15 +13,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => now.Contains(key);
         public static bool GetMouseButtonUp(int button) => now.Contains(button);
 
-        public static Touch[] touches
-        {
-            get
-            {
-                var all = new Touch[touchCount];
-                for (int i = 0; i < all.Length; i++) all[i].fingerId = i;
-                return all;
-            }
-        }
+        public static Touch[] touches => new Touch[touchCount];
 
         // Keys, mouse buttons and taps the Host gave before a step hold during that step only.
         internal static void Frame(bool begin)

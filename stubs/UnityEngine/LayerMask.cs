@@ -1,17 +1,12 @@
-// Stand-in for Unity's LayerMask: built-in layers; other names get 8, 9, ... as first asked.
+// Stand-in for Unity's LayerMask: names get 8, 9, ... as first asked.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public struct LayerMask
     {
-        static readonly Dictionary<string, int> layers = new Dictionary<string, int>
-        {
-            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
-        };
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int>();
         static int next = 8;
-
-        public int value;
 
         public static int NameToLayer(string layerName)
         {

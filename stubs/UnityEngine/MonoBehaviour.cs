@@ -32,7 +32,5 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => Engine.StopRoutines(this, co => co.method == methodName);
-        public void StopCoroutine(Coroutine routine) => Engine.StopRoutines(this, co => co == routine);
-        public void StopAllCoroutines() => Engine.StopRoutines(this, co => true);
     }
 }

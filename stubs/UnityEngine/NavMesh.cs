@@ -3,14 +3,12 @@ namespace UnityEngine
 {
     public static class NavMesh
     {
-        public const int AllAreas = -1;
-
         // The ground point below/above source, if within maxDistance and the mask has Walkable (area 0).
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
             float d = Mathf.Abs(sourcePosition.y);
             bool ok = d <= maxDistance && (areaMask & 1) != 0;
-            hit = ok ? new NavMeshHit { position = new Vector3(sourcePosition.x, 0f, sourcePosition.z), distance = d, hit = true } : default;
+            hit = ok ? new NavMeshHit { position = new Vector3(sourcePosition.x, 0f, sourcePosition.z) } : default;
             return ok;
         }
 
@@ -21,7 +19,7 @@ namespace UnityEngine
             bool ok = a != b && a * b <= 0f;
             var at = ok ? Vector3.Lerp(sourcePosition, targetPosition, a / (a - b)) : default;
             at.y = 0f;
-            hit = ok ? new NavMeshHit { position = at, distance = Vector3.Distance(sourcePosition, at), hit = true } : default;
+            hit = ok ? new NavMeshHit { position = at } : default;
             return ok;
         }
 

@@ -4,7 +4,5 @@ namespace UnityEngine
     public struct NavMeshHit
     {
         public Vector3 position;
-        public float distance;
-        public bool hit;
     }
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
             if (go is not null) go.Root.keep = true;
         }
 
-        public static Object Instantiate(Object original) => Cloner.Clone(original, false, default, default);
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, false, default, default);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, true, position, rotation);
 

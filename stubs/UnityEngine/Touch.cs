@@ -3,7 +3,5 @@ namespace UnityEngine
 {
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position;
     }
 }

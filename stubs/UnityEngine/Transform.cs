@@ -22,8 +22,6 @@ namespace UnityEngine
         public Quaternion rotation { get => p is null ? lr : p.rotation * lr; set => lr = p is null ? value : Quaternion.Inverse(p.rotation) * value; }
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
-        public int childCount => kids.Count;
         public Transform GetChild(int index) => kids[index];
 
         // foreach over a Transform enumerates its children.

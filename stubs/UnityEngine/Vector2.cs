@@ -1,6 +1,4 @@
 // Stand-in for Unity's Vector2.
-using System;
-
 namespace UnityEngine
 {
     public struct Vector2
@@ -11,7 +9,5 @@ namespace UnityEngine
 
         public static Vector2 zero => new Vector2(0f, 0f);
         public static Vector2 one => new Vector2(1f, 1f);
-        public float magnitude => MathF.Sqrt(x * x + y * y);
-        public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2})");
     }
 }
