@@ -13,7 +13,6 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
         {
-            if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
             var c = new Cloner();
             var src = original as GameObject ?? (original as Component)?.gameObject;
             if (src is null)
@@ -69,7 +68,7 @@ namespace UnityEngine
             if (v is null) return null;
             if (map.TryGetValue(v, out var done)) return done;
             var t = v.GetType();
-            if (v is Object || v is string || t.IsPrimitive || t.IsEnum || v is decimal || v is MemberInfo || v is Delegate) return v;
+            if (v is Object || v is string || t.IsPrimitive || t.IsEnum) return v;
             if (t.IsValueType)
             {
                 if (t.Assembly != typeof(Object).Assembly) CopyFields(v, v);

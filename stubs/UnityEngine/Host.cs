@@ -40,7 +40,7 @@ namespace UnityEngine
             throw new MissingFieldException(target.GetType().FullName, fieldName);
         }
 
-        // A fresh player: objects gone (no messages); input, time, scenes, settings (not ResourcesFolder) as new.
+        // A fresh player: objects gone (no messages); input, time, scenes, the Host's settings (not ResourcesFolder) as new.
         public static void Reset()
         {
             Engine.Reset();
@@ -54,7 +54,6 @@ namespace UnityEngine
             OpenedUrls.Clear();
             SceneManager.scenes.Clear();
             Platform = RuntimePlatform.WindowsPlayer;
-            Screen.sleepTimeout = SleepTimeout.SystemSetting;
         }
     }
 }

@@ -25,10 +25,9 @@ namespace UnityEngine
             }
         }
 
-        // Enums as numbers or names; UnityEngine.Objects other than GameObjects and Components are made anew.
+        // Enums as numbers or names; UnityEngine.Objects are made anew.
         static object Read(JsonElement e, Type type, object old)
         {
-            if (e.ValueKind == JsonValueKind.Null) return type.IsValueType ? old : null;
             if (type == typeof(string)) return e.GetString();
             if (type.IsEnum) return e.ValueKind == JsonValueKind.String ? Enum.Parse(type, e.GetString(), true) : Enum.ToObject(type, e.GetInt64());
             if (type == typeof(bool)) return e.GetBoolean();
@@ -39,11 +38,6 @@ namespace UnityEngine
                 var list = type.IsArray ? new ArrayList() : (IList)Activator.CreateInstance(type);
                 foreach (var x in e.EnumerateArray()) list.Add(Read(x, et, null));
                 return type.IsArray ? ((ArrayList)list).ToArray(et) : list;
-            }
-            if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
-            {
-                Debug.LogError("JsonUtility: a " + type.Name + " can't come from JSON; use Host.SetField.");
-                return old;
             }
             var target = old is null || old is Object ? Serial.New(type) : old;
             Fill(e, target);

@@ -11,8 +11,8 @@ namespace UnityEngine
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
-            if (!layers.TryGetValue(layerName, out int layer) && next < 32) layers[layerName] = layer = next++;
-            return layers.ContainsKey(layerName) ? layer : -1;
+            if (!layers.TryGetValue(layerName, out int layer)) layers[layerName] = layer = next++;
+            return layer;
         }
     }
 }

@@ -17,11 +17,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is null || obj.dead || obj.doomed) return;
-            if (obj is Transform)
-            {
-                Debug.LogError("Can't destroy the Transform component of '" + obj.name + "'.");
-                return;
-            }
             obj.doomed = true;
             Engine.doomed.Add(obj);
         }

@@ -32,9 +32,6 @@ namespace UnityEngine
 
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {
-            if (parent is not null && parent.dead) parent = null;
-            for (var a = parent; a is not null; a = a.p)
-                if (ReferenceEquals(a, this)) return;
             if (ReferenceEquals(parent, p)) return;
             bool was = go.activeInHierarchy;
             var (wp, wr) = (position, rotation);
