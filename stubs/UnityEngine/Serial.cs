@@ -15,8 +15,8 @@ namespace UnityEngine
             typeof(object), typeof(ValueType), typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(ScriptableObject), typeof(Transform),
         };
 
-        // Public and [SerializeField] fields, inherited ones too, up to the engine's bases (not static, readonly,
-        // [NonSerialized] or delegates); in the engine's own types every such field counts.
+        // Public, [SerializeField] and [SerializeReference] fields, inherited ones too, up to the engine's bases (not static,
+        // readonly, [NonSerialized] or delegates); in the engine's own types every such field counts.
         internal static FieldInfo[] Fields(Type type)
         {
             if (fields.TryGetValue(type, out var result)) return result;
@@ -24,7 +24,7 @@ namespace UnityEngine
             for (var t = type; !bases.Contains(t); t = t.BaseType)
                 foreach (var f in t.GetFields(Engine.Members))
                     if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
-                        && (t.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                        && (t.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true)))
                         list.Add(f);
             return fields[type] = list.ToArray();
         }

@@ -8,10 +8,10 @@ namespace Fenralor.Utils.Nodes {
 	/// </summary>
 	[Serializable]
 	public class Link {
-		[SerializeField]
+		[SerializeReference]
 		private Node destination;
 
-		[SerializeField]
+		[SerializeReference]
 		private List<LinkCondition> conditions = new List<LinkCondition>();
 
 		public Link() { }

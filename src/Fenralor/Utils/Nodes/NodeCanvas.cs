@@ -7,10 +7,10 @@ namespace Fenralor.Utils.Nodes {
 	/// A canvas of nodes joined by links, with a start node and, where supported, inner canvases.
 	/// </summary>
 	public class NodeCanvas : ScriptableObject {
-		[SerializeField]
+		[SerializeReference]
 		private List<Node> nodes = new List<Node>();
 
-		[SerializeField]
+		[SerializeReference]
 		private Node startNode;
 
 		[SerializeField]
