@@ -30,7 +30,7 @@ namespace Example
 
         public Scene()
         {
-            var canvas = Configure(ScriptableObject.CreateInstance<FlowCanvas>(), "{'filter':{'mapping':[]}}");
+            var canvas = Configure(ScriptableObject.CreateInstance<FlowCanvas>(), "{}");
             canvas.name = "Game";
             canvas.AddNode(Configure(new FlowState(), "{'name':'Fight','runnableServices':['Game.HealthPickupSpawnerService','Game.RespawnMonitoringService']}"));
             var flow = Inactive("FlowLayerStack", null);

@@ -60,6 +60,7 @@ namespace UnityEngine
         void CopyFields(object src, object dst)
         {
             foreach (FieldInfo f in Serial.Fields(src.GetType())) f.SetValue(dst, Copy(f.GetValue(src)));
+            Serial.Complete(dst);
         }
 
         // Objects in the copied hierarchy are remapped, other Objects shared; other references deep-copied once.

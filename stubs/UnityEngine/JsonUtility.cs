@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        // Keys that are not serialized fields are ignored; fields absent from the JSON keep their values.
+        // Keys that are not serialized fields are ignored; fields absent from the JSON keep their values (see Serial.Complete).
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             using (var doc = JsonDocument.Parse(json)) Fill(doc.RootElement, objectToOverwrite);
@@ -23,6 +23,7 @@ namespace UnityEngine
                 if (f is not null) f.SetValue(target, Read(p.Value, f.FieldType, f.GetValue(target)));
                 else if (p.Name == "name" && target is Object o) o.name = p.Value.GetString();
             }
+            Serial.Complete(target);
         }
 
         // Enums as numbers or names; UnityEngine.Objects are made anew.

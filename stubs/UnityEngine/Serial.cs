@@ -1,5 +1,6 @@
 // Stand-in for Unity's serializer (internal): serialized fields, new instances, types by name.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -34,6 +35,27 @@ namespace UnityEngine
             var ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             return ctor is not null ? ctor.Invoke(null) : RuntimeHelpers.GetUninitializedObject(type);
         }
+
+        // As Unity loads an object: a null serialized List is made empty and a null [Serializable] plain-class field an
+        // instance, these and the ones already there filled in likewise; [SerializeReference] fields are left as they are.
+        internal static object Complete(object o)
+        {
+            foreach (var f in Fields(o.GetType()))
+            {
+                var t = f.FieldType;
+                bool list = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+                if (f.IsDefined(typeof(SerializeReference), true) || !list && !Plain(t)) continue;
+                var v = f.GetValue(o) ?? (list ? Activator.CreateInstance(t) : New(t));
+                f.SetValue(o, v);
+                if (!list) Complete(v);
+                else if (Plain(t = t.GetGenericArguments()[0]))
+                    for (int i = 0; i < ((IList)v).Count; i++) ((IList)v)[i] = Complete(((IList)v)[i] ?? New(t));
+            }
+            return o;
+        }
+
+        static bool Plain(Type t) => t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false)
+            && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
 
         // By full name, else by short name, in the loaded assemblies.
         internal static Type FindType(string name)

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using Fenralor.Utils;
 using Fenralor.Utils.AI;
 using Fenralor.Utils.Entities;
@@ -13,9 +12,6 @@ namespace Game.Tests
 {
     public class CombatTests : SceneTest
     {
-        // A configured service as the scene's serializer makes it: no constructor run.
-        static T Unbuilt<T>() => (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
-
         // As the behaviour machine does: the entity's locator, then OnActivate.
         static T Run<T>(LocalServices entity, T rule) where T : Rule, ILocatorInteractor
         {
@@ -148,7 +144,7 @@ namespace Game.Tests
             var errors = new StringWriter();
             Console.SetError(errors);
             var waves = Configure(new WaveService(), "{'waveData':{'groups':[{'Name':'a','SpawnPaths':[{'Path':[{'Position':{'x':1,'y':3,'z':2}}]}]},{'Name':'a'},{'Name':'b'}]}}");
-            Spawn("waves", new ILocalService[] { Tagged(), waves });
+            Assert.Contains(Spawn("waves", new ILocalService[] { Tagged(), waves }).Locator.Get<Entity>(), Global<EntityDatabase>().GetFilter(e => true));
             Assert.Equal(new Vector3(1, 0, 2), waves.GetSpawnData("a")[0].StartPosition);
             Assert.Empty(waves.GetSpawnData("c"));
             Console.SetError(stderr);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Fenralor.Utils;
 using Fenralor.Utils.AI;
 using Fenralor.Utils.Localization;
@@ -64,7 +63,7 @@ namespace Game.Tests
         {
             var health = Health(100);
             // Its serialized values, as a scene holds them: the factory builds it.
-            var special = (PlayerSpecialAttackService)RuntimeHelpers.GetUninitializedObject(typeof(PlayerSpecialAttackService));
+            var special = Unbuilt<PlayerSpecialAttackService>();
             Set(special, ("canUseSpecialAttack", true));
             var player = Spawn("Player", new ILocalService[] { Tagged("Tags/Player"), health, special });
             var hud = Scene();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Fenralor.Utils.AI;
 using Fenralor.Utils.Entities;
 using Fenralor.Utils.Services;
@@ -50,6 +51,9 @@ namespace Game.Tests
             Host.SetField(entity, "tags", new List<string>(tags));
             return entity;
         }
+
+        // A configured service as the scene's serializer makes it: no constructor run.
+        protected static T Unbuilt<T>() => (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
 
         protected static HealthService Health(int points)
         {
