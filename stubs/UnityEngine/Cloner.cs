@@ -13,7 +13,6 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
         {
-            if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
             var c = new Cloner();
             var src = original as GameObject ?? (original as Component)?.gameObject;
             if (src is null)
@@ -61,6 +60,7 @@ namespace UnityEngine
         void CopyFields(object src, object dst)
         {
             foreach (FieldInfo f in Serial.Fields(src.GetType())) f.SetValue(dst, Copy(f.GetValue(src)));
+            Serial.Complete(dst);
         }
 
         // Objects in the copied hierarchy are remapped, other Objects shared; other references deep-copied once.
@@ -69,7 +69,7 @@ namespace UnityEngine
             if (v is null) return null;
             if (map.TryGetValue(v, out var done)) return done;
             var t = v.GetType();
-            if (v is Object || v is string || t.IsPrimitive || t.IsEnum || v is decimal || v is MemberInfo || v is Delegate) return v;
+            if (v is Object || v is string || t.IsPrimitive || t.IsEnum) return v;
             if (t.IsValueType)
             {
                 if (t.Assembly != typeof(Object).Assembly) CopyFields(v, v);
@@ -77,15 +77,13 @@ namespace UnityEngine
             }
             if (v is Array a)
             {
-                var na = a.Rank == 1 ? Array.CreateInstance(t.GetElementType(), a.Length) : (Array)a.Clone();
+                var na = Array.CreateInstance(t.GetElementType(), a.Length);
                 map[v] = na;
-                for (int i = 0; i < a.Length && a.Rank == 1; i++) na.SetValue(Copy(a.GetValue(i)), i);
+                for (int i = 0; i < a.Length; i++) na.SetValue(Copy(a.GetValue(i)), i);
                 return na;
             }
             var n = map[v] = Serial.New(t);
-            if (v is IDictionary d)
-                foreach (DictionaryEntry e in d) ((IDictionary)n)[Copy(e.Key)] = Copy(e.Value);
-            else if (v is IList l)
+            if (v is IList l)
             {
                 ((IList)n).Clear();
                 foreach (var e in l) ((IList)n).Add(Copy(e));

@@ -17,11 +17,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is null || obj.dead || obj.doomed) return;
-            if (obj is Transform)
-            {
-                Debug.LogError("Can't destroy the Transform component of '" + obj.name + "'.");
-                return;
-            }
             obj.doomed = true;
             Engine.doomed.Add(obj);
         }
@@ -32,7 +27,6 @@ namespace UnityEngine
             if (go is not null) go.Root.keep = true;
         }
 
-        public static Object Instantiate(Object original) => Cloner.Clone(original, false, default, default);
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, false, default, default);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, true, position, rotation);
 
