@@ -12,7 +12,6 @@ namespace Game.Tests
 {
     public class CombatTests : SceneTest
     {
-
         static LocalServices Fighter(string name, int health, params string[] tags)
         {
             return Spawn(name, new ILocalService[] { Tagged(tags), Health(health), Unbuilt<DefendModifierService>() }, typeof(StateActivator));
