@@ -19,9 +19,9 @@ public class HealthPickupAnimator : MonoBehaviour
         while (t)
         {
             var newPos = Vector3.Lerp(startPos, targetPos, t.progress);
-            pickup.enabled = true;
             transform.position = newPos;
             yield return null;
         }
+        pickup.enabled = true;
     }
 }

@@ -60,7 +60,7 @@ namespace Game
         protected override void OnCombatHitEvent(CombatInfo combatInfo)
         {
             base.OnCombatHitEvent(combatInfo);
-            valid = combatInfo.IsInterrupting();
+            valid |= combatInfo.IsInterrupting();
         }
     }
 }

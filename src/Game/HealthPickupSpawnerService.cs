@@ -46,6 +46,7 @@ namespace Game
                 currentSpawnedPickup = null;
             }
 
+            entityDatabase.UnsubscribeFilter(currentPlayer);
             currentPlayer = null;
             previousPlayer = null;
             previousSpawnTime = 0;
@@ -61,7 +62,7 @@ namespace Game
         void OnEnemyDied(EntityDeathEvent deathEvent) {
 			Entity victim = deathEvent.Info.Victim();
 
-			if (victim == null) {
+			if (victim == null || !victim.HasTag(enemyTag)) {
                 return;
             }
             var impactDirection = deathEvent.Info.ImpactDirection().normalized;

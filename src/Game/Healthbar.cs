@@ -27,7 +27,7 @@ namespace Game
             this.entityDatabase = globalServices.Get<EntityDatabase>();
             this.filter = this.entityDatabase.GetFilter((e) => e.HasTag(this.targetTag) && e.IsAlive());
         }
-        private void OnDisable()
+        private void OnDestroy()
         {
             this.entityDatabase.UnsubscribeFilter(this.filter);
         }

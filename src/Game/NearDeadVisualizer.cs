@@ -118,7 +118,7 @@ namespace Game
             VignetteSecondary.color = s;
         }
         
-        private void OnDisable()
+        private void OnDestroy()
         {
             this.entityDatabase.UnsubscribeFilter(this.filter);
         }

@@ -122,6 +122,7 @@ namespace Game{
 				Object.Destroy(CurrentCameraInstance);
 				CurrentCameraPrefab = cameraPrefab;
 				CurrentCameraInstance = SpawnEntity(cameraPrefab, Vector3.zero, Quaternion.identity, injector);
+				CurrentCameraConfiguration = null;
 				
 				if(CurrentCameraConfiguration != config && CurrentCameraInstance != null)
 				{
@@ -148,6 +149,7 @@ namespace Game{
 				}
 			}
 
+			CurrentCameraConfiguration = config;
 			return CurrentCameraInstance;
 		}
 

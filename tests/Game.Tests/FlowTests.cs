@@ -142,6 +142,7 @@ namespace Game.Tests
             var got = new List<object>();
             bottom.RootCommunicationChannel.SubscribeToAll(got.Add);
             top.RegisterForCloseEvent<Go>(got.Add);
+            bottom.RegisterForCloseEvent<Go>(got.Add);
             top.RootCommunicationChannel.Invoke(new Go());
             stack.RemoveLayer(top);
             Assert.Empty(got);

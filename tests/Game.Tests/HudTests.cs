@@ -63,11 +63,6 @@ namespace Game.Tests
         [Fact]
         public void BarsAndNearDeadVisualizerFollowThePlayer()
         {
-            var health = Health(100);
-            // Its serialized values, as a scene holds them: the factory builds it.
-            var special = Unbuilt<PlayerSpecialAttackService>();
-            Set(special, ("canUseSpecialAttack", true));
-            var player = Spawn("Player", new ILocalService[] { Tagged("Tags/Player"), health, special });
             var hud = Scene();
             var fills = new List<Image>();
             Bar<Healthbar>(hud, fills);
@@ -82,6 +77,14 @@ namespace Game.Tests
             fills.Add(Add<Image>(hud, "Fill"));
             Set(progressBar, ("healthImage", fills[4]));
             hud.SetActive(true);
+            // Shown again before the player comes, as a respawned player does.
+            hud.SetActive(false);
+            hud.SetActive(true);
+            var health = Health(100);
+            // Its serialized values, as a scene holds them: the factory builds it.
+            var special = Unbuilt<PlayerSpecialAttackService>();
+            Set(special, ("canUseSpecialAttack", true));
+            var player = Spawn("Player", new ILocalService[] { Tagged("Tags/Player"), health, special });
             Step(30);
             float[] Shown() => Rounded([.. fills.ConvertAll(f => f.fillAmount), face.color.g, vignettes[0].color.a, vignettes[1].color.a]);
             Assert.Equal(new[] { 1f, 1f, 0f, 0f, 1f, 1f, 0f, 0f }, Shown());

@@ -65,9 +65,12 @@ namespace Game.Tests
         public void AnEnemysDeathDropsAPickupThatFliesToTheLowPlayerAndHeals()
         {
             var health = Player(2);
+            Resources.Load<GameObject>("Pickups/Pref_HealthPickup").GetComponent<Animation>().clip.length = 0.5f;
             Request(typeof(HealthPickupSpawnerService));
             Kill(0f);
-            Step(80);
+            Step(45);
+            Assert.Equal(2, health.HealthPoints);
+            Step(35);
             Assert.Equal(4, health.HealthPoints);
             Kill(0f);
             Step(80);
@@ -114,6 +117,7 @@ namespace Game.Tests
             spawn.RequestSpawnCamera(cameraPrefab, far, false, injector);
             Step(2, 0.25f);
             Assert.Equal(new Vector3(0f, 0f, 4f), camera.transform.position);
+            spawn.RequestSpawnCamera(cameraPrefab, far, false, injector);
             Step(2, 0.25f);
             Assert.Equal(new Vector3(0f, 0f, 6f), camera.transform.position);
             Assert.True(camera.transform.forward == Vector3.right);

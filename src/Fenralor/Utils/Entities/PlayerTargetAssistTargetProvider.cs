@@ -114,6 +114,7 @@ namespace Fenralor.Utils.Entities
 
         void WeightTargets(IEnumerable<Entity> targets)
         {
+            this.targetWeights.Clear();
             if (this.cameraTransform == null)
                 return;
             
@@ -131,7 +132,6 @@ namespace Fenralor.Utils.Entities
             }
                 
 
-            this.targetWeights.Clear();
             foreach (var target in targets)
             {
                 var rootObject = target.Services.Get<GraphicService>().RootObject;

@@ -79,7 +79,8 @@ namespace Fenralor.Utils.Flow {
 		/// Register a close event lisenter for this layer.
 		/// </summary>
 		public void RegisterForCloseEvent<T>(Action<T> handler) where T : IEvent {
-			remapper.RegisterForCloseEvent(handler);
+			if (remapper != null)
+				remapper.RegisterForCloseEvent(handler);
 		}
 
 		#region Action Handling
@@ -112,6 +113,8 @@ namespace Fenralor.Utils.Flow {
 		}
 
 		public void Back() {
+			if (nodeStack.Count < 2) return;
+
 			var currentNode = nodeStack.Pop();
 			var nextNode = nodeStack.Pop();
 
