@@ -40,7 +40,7 @@ namespace Game
 
         public void RegisterLocator(IServiceLocator locator)
         {
-            this.targetProvider = locator.Get((string)targetProviderType) as ITargetProvider;
+            this.targetProvider = locator.Get(targetProviderType) as ITargetProvider;
             this.myEntity = locator.Get<Entity>();
         }
 

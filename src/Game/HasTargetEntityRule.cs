@@ -31,7 +31,7 @@ namespace Game
 
         public void RegisterLocator(IServiceLocator locator)
         {
-            targetProvider = locator.Get((string) targetProviderType) as ITargetProvider;
+            targetProvider = locator.Get(targetProviderType) as ITargetProvider;
         }
     }
 }

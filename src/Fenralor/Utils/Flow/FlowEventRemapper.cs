@@ -33,7 +33,7 @@ namespace Fenralor.Utils.Flow {
 			public Type Map(Type source) {
 				foreach (var f in mapping) {
 					if ((Type)f.from == source) {
-						return (Type)f.to;
+						return f.to;
 					}
 				}
 				return null;

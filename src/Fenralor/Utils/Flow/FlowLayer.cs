@@ -10,7 +10,7 @@ namespace Fenralor.Utils.Flow {
 	public class FlowLayer : NodesMachine, ILayerStackInteractor, ITransitionable {
 		public event Action<FlowLayer> FlowLayerClosed = (a) => { };
 
-		public string Name { get { return base.gameObject.name; } }
+		public string Name { get { return gameObject.name; } }
 		public IEnumerable<IRunnableService> RunnableServices {
 			get {
 				if (servicesCache == null) {
@@ -342,7 +342,7 @@ namespace Fenralor.Utils.Flow {
 							outroHandle.AllowedToSwitch += () => {
 								state.WillDeactivate();
 								link.Activate();
-								OnNodeActivation(link.Destination as Node);
+								OnNodeActivation(link.Destination);
 							};
 
 							outroHandle.Ended += () => {
@@ -351,7 +351,7 @@ namespace Fenralor.Utils.Flow {
 
 						} else {
 							link.Activate();
-							OnNodeActivation(link.Destination as Node);
+							OnNodeActivation(link.Destination);
 						}
 					}
 				}
