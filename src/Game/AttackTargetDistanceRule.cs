@@ -31,8 +31,7 @@ namespace Game
                 
                 float distance = (Math.FlattenY(myEntity.Position() - targetProvider.TargetEntity.Position())).magnitude;
 
-                var test = minDistance < distance && distance <= maxDistance;
-                return test;
+                return minDistance < distance && distance <= maxDistance;
             }
         }
 

@@ -21,8 +21,7 @@ namespace Game
         {
             get
             {
-                var test =  shouldHaveTarget == (targetProvider.TargetEntity != null);
-                return test;
+                return shouldHaveTarget == (targetProvider.TargetEntity != null);
             }
         }
 

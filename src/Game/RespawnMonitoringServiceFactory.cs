@@ -10,8 +10,7 @@ namespace Game {
             var globalEvents = serviceLocator.Get<GlobalEvents>();
             var entityDatabase = serviceLocator.Get<EntityDatabase>();
 
-            var service = new RespawnMonitoringService(entityDatabase, globalEvents);
-            return service;
+            return new RespawnMonitoringService(entityDatabase, globalEvents);
         }
     }
 }

@@ -155,16 +155,12 @@ namespace Game{
 
 		public GameObject RequestSpawnEntity(GameObject entityPrefab, InterfaceInjector injector)
 		{
-			GameObject spawnedEntity = SpawnEntity(entityPrefab, Vector3.zero, Quaternion.identity, injector);
-
-			return spawnedEntity;
+			return SpawnEntity(entityPrefab, Vector3.zero, Quaternion.identity, injector);
 		}
 
 		public GameObject RequestSpawnEntity(GameObject entityPrefab, Vector3 spawnPosition, Quaternion rotation, InterfaceInjector injector)
 		{
-			GameObject spawnedEntity = SpawnEntity(entityPrefab, spawnPosition, rotation, injector);
-
-			return spawnedEntity;
+			return SpawnEntity(entityPrefab, spawnPosition, rotation, injector);
 		}
 
 		private GameObject SpawnEntity(GameObject entityPrefab, Vector3 spawnPosition, Quaternion rotation, InterfaceInjector injector)
