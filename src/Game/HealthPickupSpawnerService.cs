@@ -118,7 +118,7 @@ namespace Game
 			pickUpSpawned = true;
 		}
 
-        private void OnPickedUp(int h) {
+        private void OnPickedUp(int healing) {
             pickUpSpawned = false;
         }
     }

@@ -42,9 +42,9 @@ namespace Game
             }
         }
 
-        void SetFillAmount(float s)
+        void SetFillAmount(float progress)
         {
-            this.healthImage.fillAmount = s;
+            this.healthImage.fillAmount = progress;
         }
     }
 }

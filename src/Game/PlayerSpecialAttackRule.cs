@@ -33,7 +33,7 @@ namespace Game
             globalEvents.Subscribe<PlayerSpecialAttackEvent>(OnPlayerSpecialAttack, false);
         }
         
-        public void OnPlayerSpecialAttack(PlayerSpecialAttackEvent playerHeavyAttackEvent)
+        public void OnPlayerSpecialAttack(PlayerSpecialAttackEvent playerSpecialAttackEvent)
         {
             valid = true;
         }

@@ -75,13 +75,13 @@ namespace Game
             return lookup[name];
         }
 
-		public void SetBlocker(object a)
+		public void SetBlocker(object blocker)
 		{
-			blockingObjects.Add(a);
+			blockingObjects.Add(blocker);
 		}
-		public void RemoveBlocker(object a)
+		public void RemoveBlocker(object blocker)
 		{
-			blockingObjects.Remove(a);
+			blockingObjects.Remove(blocker);
 		}
 		public bool Blocked { get { return blockingObjects.Count > 0; } }
 
