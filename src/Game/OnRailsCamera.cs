@@ -26,7 +26,7 @@ namespace Game
 
         public void BlendConfiguration(CameraConfiguration configuration)
         {
-            this.Blend(configuration, configuration.BlendTime);
+            this.Blend(configuration, configuration != null ? configuration.BlendTime : 0f);
         }
 
         public void Update()
@@ -50,7 +50,7 @@ namespace Game
             this.configuration = configuration;
             this.fromPosition = root.position;
             this.fromRotation = root.rotation;
-            this.blend = new Timer(seconds);
+            this.blend = configuration != null ? new Timer(seconds) : null;
             this.Update();
         }
     }

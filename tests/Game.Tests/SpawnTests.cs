@@ -123,6 +123,11 @@ namespace Game.Tests
             Assert.True(camera.transform.forward == Vector3.right);
             spawn.RequestSpawnCamera(cameraPrefab, near, true, injector);
             Assert.Equal(new Vector3(0f, 0f, 2f), camera.transform.position);
+            spawn.RequestSpawnCamera(cameraPrefab, null, false, injector);
+            spawn.RequestSpawnCamera(cameraPrefab, near, false, injector);
+            spawn.RequestSpawnCamera(cameraPrefab, null, true, injector);
+            Step(2, 0.25f);
+            Assert.Equal(new Vector3(0f, 0f, 2f), camera.transform.position);
 
             var fx = spawn.RequestSpawnEntity(Prefab("FX"), Vector3.one, Quaternion.identity, injector);
             Assert.Equal(Vector3.one, fx.transform.position);
